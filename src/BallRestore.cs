@@ -84,8 +84,8 @@ public class BallRestore : MonoBehaviour {
 		ScoreScoreCount();
 		ScoreScore.myscript.Is_HitBy_AI = false;
 		ScoreScore.myscript.Is_HitBy_Player = false;
-		TbleBtmColliders.StepAtAI = 0;
-		TbleBtmColliders.StepAtPlayer = 0;
+		TbleBtmColliders_Tuto.StepAtAI = 0;
+		TbleBtmColliders_Tuto.StepAtPlayer = 0;
 		Is_BallRestoringCal = false;
 
 		Ball.GetComponent<SphereCollider>().enabled=true;

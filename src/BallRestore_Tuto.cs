@@ -79,17 +79,17 @@ public class BallRestore_Tuto : MonoBehaviour
 		AIScript_Tuto.aiscript.Bat_AI.transform.rotation = Quaternion.Euler(0,180,0);
 		
 		DragByTouch_Tuto.mb_BatRestore = false;
-		BallScript.IsBallInGame =false;
+		BallScript_Tuto.IsBallInGame =false;
 		
 		StartCoroutine("BallRestoreDelay");
 
-		BallScript.AI_FirstShot = 1;
-		BallScript.Player_FirstShot = 1;
+		BallScript_Tuto.AI_FirstShot = 1;
+		BallScript_Tuto.Player_FirstShot = 1;
 		
 		ScoreScore.myscript.Is_HitBy_AI = false;
 		ScoreScore.myscript.Is_HitBy_Player = false;
-		TbleBtmColliders.StepAtAI = 0;
-		TbleBtmColliders.StepAtPlayer = 0;
+		TbleBtmColliders_Tuto.StepAtAI = 0;
+		TbleBtmColliders_Tuto.StepAtPlayer = 0;
 		
 		
 		Is_BallRestoringCal = false;
@@ -109,8 +109,8 @@ public class BallRestore_Tuto : MonoBehaviour
 			DragByTouch_Tuto._instance.MainBat.transform.position = new Vector3(0,0,-0.4f);
 			if( DragByTouch_Tuto._instance.MainBat.transform.position.z >= -0.4f)
 			{
-				BallScript.IsBallInGame = true;
-				print("BallScript.IsBallInGame " + BallScript.IsBallInGame);
+				BallScript_Tuto.IsBallInGame = true;
+				print("BallScript_Tuto.IsBallInGame " + BallScript_Tuto.IsBallInGame);
 			}
 			DragByTouch_Tuto._instance.MainBat.transform.rotation = Quaternion.Euler (0,180,0);
 			
@@ -122,8 +122,8 @@ public class BallRestore_Tuto : MonoBehaviour
 				GameObject.FindWithTag("PlayerBall").gameObject.GetComponent<Rigidbody>().velocity = new Vector3 (0,0,0);
 				GameObject.FindWithTag("PlayerBall").gameObject.GetComponent<Rigidbody>().useGravity = false;
 				GameObject.FindWithTag("PlayerBall").gameObject.GetComponent<Collider>().enabled = true;
-				BallScript.AI_FirstShot = 0;
-				BallScript.Player_FirstShot = 0;
+				BallScript_Tuto.AI_FirstShot = 0;
+				BallScript_Tuto.Player_FirstShot = 0;
 				GameObject.FindWithTag("PlayerBall").gameObject.GetComponent<Renderer>().enabled = true;
 				AIScript_Tuto.mb_AIAction = true;
 				AIScript_Tuto.aiscript.AI_ServiceDone = false;
@@ -138,10 +138,10 @@ public class BallRestore_Tuto : MonoBehaviour
 				GameObject.FindWithTag("PlayerBall").transform.rotation = Quaternion.Euler (0,0,0);
 				GameObject.FindWithTag("PlayerBall").gameObject.GetComponent<Rigidbody>().useGravity = false;
 				GameObject.FindWithTag("PlayerBall").gameObject.GetComponent<Collider>().enabled = true;
-				BallScript.Player_FirstShot = 0;
-				BallScript.AI_FirstShot = 0;
+				BallScript_Tuto.Player_FirstShot = 0;
+				BallScript_Tuto.AI_FirstShot = 0;
 
-				BallScript.ServiceDone = false;
+				BallScript_Tuto.ServiceDone = false;
 				GameObject.FindWithTag("PlayerBall").gameObject.GetComponent<Renderer>().enabled = true;
 				AIScript.TempCount = 0;
 				Debug.Log("False here");

@@ -6,6 +6,16 @@ public class BallScript : MonoBehaviour
 	GamePlayManager gamePlayMgr;
 
 	public int TapCount;
+	public float PlayerBatSpinAmount;
+	public static bool IsBallInGame, ServiceDone, PlayerHitonce;
+	public static int AI_FirstShot, Player_FirstShot;
+	public static BallScript Instance;
+
+	void Awake ()
+	{
+		Instance = this;
+	}
+
 	// Use this for initialization
 	void Start () 
 	{

@@ -4,6 +4,11 @@ using System.Collections.Generic;
 public class BatHandler : MonoBehaviour {
 	public List<GameObject> BatModels;
 	public List<Texture> BatTextures;
+
+	void Start ()
+	{
+		CurrentBatModel_n_Tex();
+	}
 	
 	/// <summary>
 	/// Bats 0–2 use model 0, 3–6 model 1 and 7–10 model 2. Only the first range deactivates the

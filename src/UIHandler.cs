@@ -5,8 +5,8 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Routes each button press by the current game state. Every handler sets the state to None first,
-/// so taps during the following delay or animation match no case and are dropped.
+/// Routes each button press by the current game state. Handlers that start a delay or animation,
+/// except Pause (ShowPausePage clears it), set the state to None first, so taps meanwhile are dropped.
 /// </summary>
 public class UIHandler : MonoBehaviour {
 	
@@ -94,7 +94,6 @@ public class UIHandler : MonoBehaviour {
 			case e_GAME_STATE.GamePlay:
 				if(_btnName == "Pause")
 				{
-					StaticVariables.mGameState = e_GAME_STATE.None;
 					Invoke("ShowPausePage",0.5f);
 				}
 			break;

@@ -1,0 +1,119 @@
+// The host's commands: what a player's taps, the keyboard and time would do to the game.
+using System;
+using System.Globalization;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Host
+{
+	/// <summary>Runs one command line; false for quit.</summary>
+	public static bool Execute(string line)
+	{
+		string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0) return true;
+		try
+		{
+			switch (w[0])
+			{
+				case "quit": return false;
+				case "wait": Engine.RunSeconds(Number(w[1])); break;
+				case "send": Send(w); break;
+				case "set": Set(w); break;
+				case "mouse":
+					Engine.SetMouse(Number(w[1]), Number(w[2]));
+					if (w.Length > 3 && w[3] != "move") Engine.MouseButton(0, w[3] == "down");
+					Engine.RunFrames(1);
+					break;
+				case "key": Engine.PressKey(Enum.Parse<KeyCode>(w[1], true)); Engine.RunFrames(1); break;
+				case "load":
+					if (!Engine.HasScene(w[1])) throw new ArgumentException("no scene " + w[1]);
+					Engine.LoadScene(w[1]);
+					break;
+				case "show": Console.Write(Show()); break;
+				case "prefs": foreach (string p in PlayerPrefs.Dump()) Console.WriteLine(p); break;
+				default: Console.WriteLine("error: unknown command " + w[0]); break;
+			}
+		}
+		catch (Exception ex) when (ex is ArgumentException || ex is IndexOutOfRangeException || ex is FormatException || ex is InvalidOperationException)
+		{
+			Console.WriteLine("error: " + ex.Message);
+		}
+		return true;
+	}
+
+	static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+
+	static GameObject Find(string name) => GameObject.Find(name) ?? throw new ArgumentException("no active object " + name);
+
+	/// <summary>send OBJECT METHOD [ARG]: SendMessage, as a button or the engine does.</summary>
+	static void Send(string[] w)
+	{
+		GameObject g = Find(w[1]);
+		object arg = null;
+		if (w.Length > 3)
+		{
+			string text = string.Join(" ", w, 3, w.Length - 3);
+			if (int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i)) arg = i;
+			else if (float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) arg = f;
+			else arg = text;
+		}
+		g.SendMessage(w[2], arg);
+	}
+
+	/// <summary>set OBJECT COMPONENT.MEMBER VALUE: a slider moved, a field typed, a scene value.</summary>
+	static void Set(string[] w)
+	{
+		GameObject g = Find(w[1]);
+		string[] cm = w[2].Split('.');
+		Component c = Array.Find(g.GetComponents<Component>(), x => x.GetType().Name == cm[0]) ?? throw new ArgumentException("no component " + cm[0] + " on " + w[1]);
+		string text = string.Join(" ", w, 3, w.Length - 3);
+		FieldInfo f = c.GetType().GetField(cm[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		PropertyInfo p = f == null ? c.GetType().GetProperty(cm[1]) : null;
+		Type t = f?.FieldType ?? p?.PropertyType ?? throw new ArgumentException("no member " + cm[1]);
+		object v = t.IsEnum ? Enum.Parse(t, text) : Convert.ChangeType(text, t, CultureInfo.InvariantCulture);
+		if (f != null) f.SetValue(c, v); else p.SetValue(c, v);
+	}
+
+	/// <summary>Active objects, indented under their parents, with their widgets' texts and values.</summary>
+	public static string Show()
+	{
+		StringBuilder sb = new StringBuilder("scene " + Engine.ActiveScene + "\n");
+		foreach (GameObject g in Engine.Objects)
+			if (g.transform.parent == null && g.activeInHierarchy) Show(g, 0, sb);
+		return sb.ToString();
+	}
+
+	static void Show(GameObject g, int depth, StringBuilder sb)
+	{
+		sb.Append(' ', depth * 2).Append(g.name);
+		foreach (Component c in g.GetComponents<Component>())
+		{
+			string d = Describe(c);
+			if (d != null) sb.Append("  ").Append(d);
+		}
+		sb.Append('\n');
+		for (int i = 0; i < g.transform.childCount; i++)
+			if (g.transform.GetChild(i).gameObject.activeSelf) Show(g.transform.GetChild(i).gameObject, depth + 1, sb);
+	}
+
+	static string Describe(Component c)
+	{
+		string F(float f) => f.ToString("0.##", CultureInfo.InvariantCulture);
+		switch (c)
+		{
+			case Text t: return "text=\"" + t.text.Replace("\n", "\\n") + "\"";
+			case Image i: return "image(a=" + F(i.color.a) + (i.fillAmount < 1 ? " fill=" + F(i.fillAmount) : "") + (i.enabled ? "" : " off") + ")";
+			case Button b: return b.interactable ? "button" : "button(off)";
+			case InputField f: return "input=\"" + f.text + "\"";
+			case Dropdown d: return "dropdown=" + d.value;
+			case Scrollbar s: return "scroll=" + F(s.value);
+			case UILabel l: return "label=\"" + l.text + "\"";
+			case UISlider s: return "slider=" + F(s.value);
+			case UISprite s: return "sprite(fill=" + F(s.fillAmount) + ")";
+			case MonoBehaviour m when m.GetType().Assembly != typeof(Image).Assembly: return m.GetType().Name + (m.enabled ? "" : "(off)");
+			default: return null;
+		}
+	}
+}

@@ -1,0 +1,29 @@
+// What every test starts from: a fresh game (no objects, records or statics) with the host's
+// scene builders, as a new start of the program.
+using System;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Kit
+{
+	/// <summary>Resets the engine and the scripts' statics, builds the kept managers and loads the scene.</summary>
+	public static void Fresh(string scene = "LoadingPage")
+	{
+		Engine.Reset();
+		foreach (Type t in typeof(MenuPageHandler).Assembly.GetTypes())
+		{
+			if (t.IsGenericTypeDefinition) continue;
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			t.TypeInitializer?.Invoke(null, null);
+		}
+		Scenes.Start(scene);
+	}
+
+	public static void Run(float seconds) => Engine.RunSeconds(seconds);
+	public static GameObject Find(string name) => GameObject.Find(name);
+	public static T Get<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
+}
