@@ -28,8 +28,9 @@ public static class Host
 					break;
 				case "key": Engine.PressKey(Enum.Parse<KeyCode>(w[1], true)); Engine.RunFrames(1); break;
 				case "load":
-					if (!Engine.HasScene(w[1])) throw new ArgumentException("no scene " + w[1]);
-					Engine.LoadScene(w[1]);
+					string scene = string.Join(" ", w, 1, w.Length - 1);
+					if (!Engine.HasScene(scene)) throw new ArgumentException("no scene " + scene);
+					Engine.LoadScene(scene);
 					break;
 				case "show": Console.Write(Show()); break;
 				case "prefs": foreach (string p in PlayerPrefs.Dump()) Console.WriteLine(p); break;
@@ -72,8 +73,18 @@ public static class Host
 		FieldInfo f = c.GetType().GetField(cm[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 		PropertyInfo p = f == null ? c.GetType().GetProperty(cm[1]) : null;
 		Type t = f?.FieldType ?? p?.PropertyType ?? throw new ArgumentException("no member " + cm[1]);
-		object v = t.IsEnum ? Enum.Parse(t, text) : Convert.ChangeType(text, t, CultureInfo.InvariantCulture);
+		object v = t.IsEnum ? Enum.Parse(t, text) : t.IsGenericType && typeof(System.Collections.IList).IsAssignableFrom(t) ? List(t, text)
+			: Convert.ChangeType(text, t, CultureInfo.InvariantCulture);
 		if (f != null) f.SetValue(c, v); else p.SetValue(c, v);
+	}
+
+	/// <summary>A list value: comma-separated items ("11,9,11"; "-" for an empty list).</summary>
+	static object List(Type t, string text)
+	{
+		System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(t);
+		foreach (string item in text.Split(',', StringSplitOptions.RemoveEmptyEntries))
+			if (item != "-") list.Add(Convert.ChangeType(item, t.GetGenericArguments()[0], CultureInfo.InvariantCulture));
+		return list;
 	}
 
 	/// <summary>Active objects, indented under their parents, with their widgets' texts and values.</summary>
@@ -104,7 +115,7 @@ public static class Host
 		switch (c)
 		{
 			case Text t: return "text=\"" + t.text.Replace("\n", "\\n") + "\"";
-			case Image i: return "image(a=" + F(i.color.a) + (i.fillAmount < 1 ? " fill=" + F(i.fillAmount) : "") + (i.enabled ? "" : " off") + ")";
+			case Image i: return "image(a=" + F(i.color.a) + (i.fillAmount < 1 ? " fill=" + F(i.fillAmount) : "") + (i.sprite ? " " + i.sprite.name : "") + (i.enabled ? "" : " off") + ")";
 			case Button b: return b.interactable ? "button" : "button(off)";
 			case InputField f: return "input=\"" + f.text + "\"";
 			case Dropdown d: return "dropdown=" + d.value;

@@ -18,7 +18,13 @@ public static class Kit
 			if (t.IsGenericTypeDefinition) continue;
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			t.TypeInitializer?.Invoke(null, null);
+			// TypeInitializer.Invoke does nothing once the type is initialised: call the .cctor itself.
+			if (t.TypeInitializer == null) continue;
+			System.Reflection.Emit.DynamicMethod run = new System.Reflection.Emit.DynamicMethod("cctor", null, Type.EmptyTypes, t.Module, true);
+			System.Reflection.Emit.ILGenerator il = run.GetILGenerator();
+			il.Emit(System.Reflection.Emit.OpCodes.Call, t.TypeInitializer);
+			il.Emit(System.Reflection.Emit.OpCodes.Ret);
+			((Action)run.CreateDelegate(typeof(Action)))();
 		}
 		Scenes.Start(scene);
 	}

@@ -244,7 +244,9 @@ namespace UnityEngine
 		public static void Log(object message) => Console.WriteLine(message == null ? "Null" : message.ToString());
 		public static void LogWarning(object message) => Log(message);
 		public static void LogError(object message) => Log(message);
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f) { }
+		/// <summary>The last line drawn, start and end (nothing is drawn); empty after Engine.Reset.</summary>
+		public static Vector3[] LastLine = new Vector3[0];
+		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f) => LastLine = new[] { start, end };
 	}
 
 	public static class Application

@@ -88,6 +88,7 @@ namespace UnityEngine
 			building = 0; inFrame = false; pendingScene = null; mouseTarget = null; ActiveScene = "";
 			now = 0; Time.Reset(); Input.Reset(); Physics.Reset(); PlayerPrefs.DeleteAll(); Random.InitState(0);
 			SetScreen(1280, 720); Screen.sleepTimeout = SleepTimeout.SystemSetting;
+			Debug.LastLine = new Vector3[0];
 			UnityEngine.Advertisements.Advertisement.Reset();
 			NativePhone.Reset();
 		}
