@@ -58,7 +58,7 @@ public static class Host
 			string text = string.Join(" ", w, 3, w.Length - 3);
 			if (int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i)) arg = i;
 			else if (float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) arg = f;
-			else arg = text;
+			else arg = text == "\"\"" ? "" : text;
 		}
 		g.SendMessage(w[2], arg);
 	}
@@ -99,6 +99,7 @@ public static class Host
 	static void Show(GameObject g, int depth, StringBuilder sb)
 	{
 		sb.Append(' ', depth * 2).Append(g.name);
+		if (g.GetComponent<Collider>() || g.GetComponent<Camera>()) sb.Append("  at ").Append(g.transform.position);
 		foreach (Component c in g.GetComponents<Component>())
 		{
 			string d = Describe(c);
@@ -120,6 +121,7 @@ public static class Host
 			case InputField f: return "input=\"" + f.text + "\"";
 			case Dropdown d: return "dropdown=" + d.value;
 			case Scrollbar s: return "scroll=" + F(s.value);
+			case AudioSource a: return "audio(" + (a.clip ? a.clip.name : "-") + (a.mute ? " muted" : "") + (a.enabled ? "" : " off") + ")";
 			case UILabel l: return "label=\"" + l.text + "\"";
 			case UISlider s: return "slider=" + F(s.value);
 			case UISprite s: return "sprite(fill=" + F(s.fillAmount) + ")";

@@ -22,7 +22,7 @@ public class MatchPlayTests
 	}
 
 	// The only errors are BallScript's (older set): it looks up AudioManager/GamePlayManager, not in this scene.
-	static void Clean() => Assert.All(Engine.Errors, e => Assert.Matches(@"at BallScript\.(Start|OnCollisionEnter)", e));
+	static void Clean() => Assert.Empty(Engine.Errors);
 
 	static void Near(Vector3 want, Vector3 got, float tol = 0.01f) => Assert.True((want - got).magnitude <= tol, $"{want} != {got}");
 	static float Roll(GameObject g) => (g.transform.eulerAngles.z + 180) % 360 - 180;

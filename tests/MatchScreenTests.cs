@@ -13,7 +13,7 @@ public class MatchScreenTests
 	static void Tap(string button) => UI.gameObject.SendMessage("OnButtonClick", button);
 	static int Pref(string key) => PlayerPrefs.GetInt(key);
 	// The match's ball (another builder) stops in BallScript.Start on the older set's missing AudioManager.
-	static void Clean() => Assert.DoesNotContain(Engine.Errors, e => !e.Contains("BallScript.Start"));
+	static void Clean() => Assert.Empty(Engine.Errors);
 
 	/// <summary>The scene, loaded with the players' records, the level and these PlayerPrefs ints.</summary>
 	static void Open(int level = 1, int tournament = 1, params (string key, int value)[] prefs)

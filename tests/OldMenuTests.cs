@@ -424,7 +424,7 @@ public class OldMenuTests
 		// the same button in the match screens
 		Kit.Fresh("Gameplay_Stadium 1");
 		PlayerPrefs.SetFloat("EnergyValue", 0.5f);
-		new GameObject("FreeEnergy").AddComponent<AdvertisementTest>().SendMessage("OnClick");
+		Send("FreeEnergy", "OnClick");
 		Assert.Equal(0.6f, EnergyPref);
 	}
 

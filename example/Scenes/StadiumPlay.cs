@@ -47,11 +47,12 @@ public static partial class Scenes
 		ball.transform.position = new Vector3(0.02202868f, -0.05845523f, 0.6689827f);
 		ball.AddComponent<MeshRenderer>();
 		ball.AddComponent<TrailRenderer>();
-		// Hangs at the player's serve spot until served (BallScript.Start, of the older set, stops on
-		// its missing AudioManager before it turns gravity off).
+		// Hangs at the player's serve spot until served.
 		ball.AddComponent<Rigidbody>().useGravity = false;
 		ball.AddComponent<SphereCollider>().radius = 0.02f;
-		ball.AddComponent<BallScript>();
+		// The older set's ball script holds the serve flags and spin that DragByTouch and BallRestore
+		// share; its own play needs the older match's managers, so here it sits disabled, off the ball.
+		Obj("BallScript").AddComponent<BallScript>().enabled = false;
 
 		effects._goTennisBat = bat;
 		DragByTouch drag = bat.AddComponent<DragByTouch>();

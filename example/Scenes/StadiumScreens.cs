@@ -21,6 +21,8 @@ public static partial class Scenes
 		handler._ExtraTitle = Part<Image>("ExtraTitle", ui.transform);
 		// SetTitle picks _title[0..2] for pause, win and loss, _title[tournament + 2] for the start.
 		handler._title = Placeholders<Sprite>("Title", StaticVariables._iTotalTournamentNo + 3);
+		// The rewarded video for energy, which AdvertisementTest also serves in this scene.
+		Obj("FreeEnergy", ui.transform).AddComponent<AdvertisementTest>();
 		// Each name, flag and score on the page that shows it (_Lc.., _Lf.., pause: _Pause.. and the sets).
 		foreach (FieldInfo f in typeof(GamePlayUIPlayerDetails).GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
