@@ -15,7 +15,7 @@ public class iTween : MonoBehaviour
 	float time, delay, waited, elapsed;
 	EaseType ease;
 	LoopType loop;
-	bool started;
+	bool begun;
 	Vector3 from, to;
 
 	public static Hashtable Hash(params object[] args)
@@ -55,7 +55,7 @@ public class iTween : MonoBehaviour
 	// Reads the start value and works out the end value (when the delay ends).
 	void Begin()
 	{
-		started = true;
+		begun = true;
 		if (kind == Kind.Value)
 		{
 			from = new Vector3(Num(args, "from", 0f), 0, 0);
@@ -89,7 +89,7 @@ public class iTween : MonoBehaviour
 
 	void Update()
 	{
-		if (!started)
+		if (!begun)
 		{
 			waited += Time.deltaTime;
 			if (waited < delay - 0.0001f) return;
