@@ -1,14 +1,12 @@
-// Stand-in for the AdMob plug-in's AndroidAdMobBannerInterstitial: keeps that a banner is shown, and how often.
+// Stand-in for the AdMob plug-in's AndroidAdMobBannerInterstitial: keeps how often a banner is shown.
 using UnityEngine;
 
 public class AndroidAdMobBannerInterstitial : MonoBehaviour
 {
-	public bool BannerShown;
 	public int BannerShows;
 
 	public void ShowBanner()
 	{
-		BannerShown = true;
 		BannerShows++;
 		Debug.Log("[admob] banner shown");
 	}
