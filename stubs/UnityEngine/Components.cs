@@ -69,7 +69,6 @@ namespace UnityEngine
 		Material mat;
 		public bool enabled { get; set; } = true;
 		public Material material { get => mat ??= new Material(); set => mat = value; }
-		public Material sharedMaterial { get => material; set => mat = value; }
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -86,7 +85,6 @@ namespace UnityEngine
 	}
 
 	public class Texture : Object { }
-	public class Texture2D : Texture { }
 	public class Sprite : Object { }
 	public class AudioClip : Object { }
 
@@ -113,8 +111,6 @@ namespace UnityEngine
 			isPlaying = true;
 			played.Add(clip);
 		}
-		public void PlayOneShot(AudioClip oneShot) { if (enabled && gameObject.activeInHierarchy) played.Add(oneShot); }
-		public void Stop() => isPlaying = false;
 	}
 
 	public static class SleepTimeout
@@ -136,20 +132,15 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float time => (float)Engine.now;
 		public static float timeScale = 1f;
-		public static float fixedDeltaTime = Engine.FrameTime;
-		public static float unscaledDeltaTime => Engine.FrameTime;
 		public static int frameCount { get; private set; }
-		public static float timeSinceLevelLoad => (float)(Engine.now - levelLoadTime);
-		internal static double levelLoadTime;
 		internal static void BeginFrame(float dt) { deltaTime = dt; frameCount++; }
-		internal static void Reset() { deltaTime = 0; timeScale = 1; frameCount = 0; levelLoadTime = 0; }
+		internal static void Reset() { deltaTime = 0; timeScale = 1; frameCount = 0; }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
 		public TouchPhase phase;
@@ -179,9 +170,7 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) => up[button];
 		public static int touchCount => touchList.Length;
 		public static Touch GetTouch(int index) => touchList[index];
-		public static Touch[] touches => (Touch[])touchList.Clone();
 		public static bool GetKeyDown(KeyCode key) => keys.Contains(key);
-		public static bool GetKey(KeyCode key) => keys.Contains(key);
 		public static bool GetKeyDown(string name) => Enum.TryParse(name, true, out KeyCode k) && keys.Contains(k);
 		/// <summary>"Mouse X" / "Mouse Y": the mouse's move this frame; other axes read 0.</summary>
 		public static float GetAxis(string axisName) => axisName == "Mouse X" ? mouseDelta.x : axisName == "Mouse Y" ? mouseDelta.y : 0;
@@ -253,7 +242,6 @@ namespace UnityEngine
 	{
 		public static string loadedLevelName => Engine.ActiveScene;
 		public static void LoadLevel(string name) => Engine.RequestScene(name);
-		public static void Quit() { }
 	}
 
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]

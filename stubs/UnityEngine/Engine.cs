@@ -62,7 +62,6 @@ namespace UnityEngine
 			destroys.RemoveAll(d => d.Key.destroyed);
 			if (!sceneIndex.ContainsKey(name)) sceneIndex[name] = sceneIndex.Count;
 			ActiveScene = name;
-			Time.levelLoadTime = now;
 			Build(builder);
 		}
 
@@ -446,8 +445,6 @@ namespace UnityEngine
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction
 	{

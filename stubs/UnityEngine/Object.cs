@@ -15,7 +15,6 @@ namespace UnityEngine
 		string objectName = "";
 
 		public virtual string name { get => objectName; set => objectName = value; }
-		public int GetInstanceID() => id;
 		public override string ToString() => name + " (" + GetType().Name + ")";
 
 		static bool Dead(Object o) => ReferenceEquals(o, null) || o.destroyed;
@@ -141,8 +140,6 @@ namespace UnityEngine
 			return null;
 		}
 		public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-		public static GameObject[] FindGameObjectsWithTag(string tag) =>
-			Engine.objects.FindAll(g => !g.destroyed && g.tag == tag && g.activeInHierarchy).ToArray();
 	}
 
 	public class Component : Object
@@ -168,7 +165,6 @@ namespace UnityEngine
 			get => isEnabled;
 			set { if (isEnabled == value) return; isEnabled = value; if (this is MonoBehaviour mb) Engine.Refresh(mb); }
 		}
-		public bool isActiveAndEnabled => isEnabled && go.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -187,9 +183,6 @@ namespace UnityEngine
 			object result = Engine.Call(this, methodName, value, value != null);
 			return result is IEnumerator e ? Engine.StartRoutine(this, e, methodName) : null;
 		}
-		public void StopCoroutine(string methodName) { foreach (Coroutine r in Engine.routines) if (r.owner == (object)this && r.name == methodName) r.done = true; }
-		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine r in Engine.routines) if (r.owner == (object)this && r.root == routine) r.done = true; }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
 		public void StopAllCoroutines() { foreach (Coroutine r in Engine.routines) if (r.owner == (object)this) r.done = true; }
 
 		public static void print(object message) => Debug.Log(message);
@@ -254,7 +247,6 @@ namespace UnityEngine
 			Vector3 l = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
 			return new Vector3(Div(l.x, s.x), Div(l.y, s.y), Div(l.z, s.z));
 		}
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
 
 		public void Rotate(float xAngle, float yAngle, float zAngle) => lr = lr * Quaternion.Euler(xAngle, yAngle, zAngle);
 		public void Rotate(Vector3 eulers) => Rotate(eulers.x, eulers.y, eulers.z);
@@ -287,7 +279,6 @@ namespace UnityEngine
 	/// <summary>Every object's transform; anchoredPosition is the local x and y.</summary>
 	public class RectTransform : Transform
 	{
-		public Vector2 sizeDelta = new Vector2(100, 100);
 		public Vector2 anchoredPosition
 		{
 			get => new Vector2(localPosition.x, localPosition.y);

@@ -12,11 +12,9 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public Vector3 angularVelocity;
 		public bool useGravity = true;
 		public bool isKinematic;
 		public float mass = 1f;
-		public float drag;
 		internal Vector3 acceleration, impulse;
 
 		public Vector3 position { get => transform.position; set => transform.position = value; }
