@@ -37,7 +37,8 @@ public static class Host
 				default: Console.WriteLine("error: unknown command " + w[0]); break;
 			}
 		}
-		catch (Exception ex) when (ex is ArgumentException || ex is IndexOutOfRangeException || ex is FormatException || ex is InvalidOperationException)
+		catch (Exception ex) when (ex is ArgumentException || ex is IndexOutOfRangeException || ex is FormatException || ex is InvalidOperationException
+			|| ex is InvalidCastException || ex is OverflowException)
 		{
 			Console.WriteLine("error: " + ex.Message);
 		}
@@ -52,26 +53,42 @@ public static class Host
 	static void Send(string[] w)
 	{
 		GameObject g = Find(w[1]);
-		object arg = null;
-		if (w.Length > 3)
-		{
-			string text = string.Join(" ", w, 3, w.Length - 3);
-			if (int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i)) arg = i;
-			else if (float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) arg = f;
-			else arg = text == "\"\"" ? "" : text;
-		}
-		g.SendMessage(w[2], arg);
+		g.SendMessage(w[2], w.Length > 3 ? Typed(string.Join(" ", w, 3, w.Length - 3)) : null);
 	}
 
-	/// <summary>set OBJECT COMPONENT.MEMBER VALUE: a slider moved, a field typed, a scene value.</summary>
+	/// <summary>A typed value: int, float or string (<c>""</c> for an empty string).</summary>
+	static object Typed(string text)
+	{
+		if (int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i)) return i;
+		if (float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) return f;
+		return text == "\"\"" ? "" : text;
+	}
+
+	/// <summary>set OBJECT COMPONENT.MEMBER VALUE: a slider moved, a field typed, a scene value;
+	/// set CLASS.FIELD VALUE: a game class's static value; set PlayerPrefs.KEY VALUE: a saved record.</summary>
 	static void Set(string[] w)
 	{
-		GameObject g = Find(w[1]);
-		string[] cm = w[2].Split('.');
-		Component c = Array.Find(g.GetComponents<Component>(), x => x.GetType().Name == cm[0]) ?? throw new ArgumentException("no component " + cm[0] + " on " + w[1]);
-		string text = string.Join(" ", w, 3, w.Length - 3);
-		FieldInfo f = c.GetType().GetField(cm[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-		PropertyInfo p = f == null ? c.GetType().GetProperty(cm[1]) : null;
+		bool isStatic = w[1].Contains('.');
+		string[] cm = w[isStatic ? 1 : 2].Split('.', 2);
+		string text = string.Join(" ", w, isStatic ? 2 : 3, w.Length - (isStatic ? 2 : 3));
+		if (isStatic && cm[0] == "PlayerPrefs")
+		{
+			object typed = Typed(text);
+			if (typed is int i) PlayerPrefs.SetInt(cm[1], i);
+			else if (typed is float n) PlayerPrefs.SetFloat(cm[1], n);
+			else PlayerPrefs.SetString(cm[1], (string)typed);
+			return;
+		}
+		Component c = null;
+		Type type = isStatic ? typeof(StaticVariables).Assembly.GetType(cm[0]) ?? throw new ArgumentException("no class " + cm[0]) : null;
+		if (!isStatic)
+		{
+			GameObject g = Find(w[1]);
+			c = Array.Find(g.GetComponents<Component>(), x => x.GetType().Name == cm[0]) ?? throw new ArgumentException("no component " + cm[0] + " on " + w[1]);
+			type = c.GetType();
+		}
+		FieldInfo f = type.GetField(cm[1], (isStatic ? BindingFlags.Static : BindingFlags.Instance) | BindingFlags.Public | BindingFlags.NonPublic);
+		PropertyInfo p = f == null ? type.GetProperty(cm[1]) : null;
 		Type t = f?.FieldType ?? p?.PropertyType ?? throw new ArgumentException("no member " + cm[1]);
 		object v = t.IsEnum ? Enum.Parse(t, text) : t.IsGenericType && typeof(System.Collections.IList).IsAssignableFrom(t) ? List(t, text)
 			: Convert.ChangeType(text, t, CultureInfo.InvariantCulture);
