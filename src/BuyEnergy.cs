@@ -33,6 +33,7 @@ public class BuyEnergy : MonoBehaviour
             PlayerPrefs.SetFloat("EnergyValue", energyvalue);
             energyobj.energybar.value = energyvalue;
             EnergyUI.SetActive(false);
+            mainobj.Mainui.SetActive(true);
         }
         else
         {

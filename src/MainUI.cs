@@ -633,6 +633,8 @@ public class MainUI : MonoBehaviour {
         else
         {
             print("no coins");
+            shopui = false;
+            foreach (GameObject Bat in Bats) Bat.SetActive(false);
             BatUIPanel.SetActive(false);
             BatObject.SetActive(false);
             ShopUIPanel.SetActive(true);
@@ -688,6 +690,7 @@ public class MainUI : MonoBehaviour {
 		{
 			print("No coins");
 			shopui=false;
+			foreach (GameObject Bat in Bats) Bat.SetActive(false);
 			UpgradebatPanel.SetActive(false);
 			BatObject.SetActive(false);
 			ShopUIPanel.SetActive(true);
@@ -723,6 +726,7 @@ public class MainUI : MonoBehaviour {
 
 			print("No coins");
 			shopui=false;
+			foreach (GameObject Bat in Bats) Bat.SetActive(false);
 			UpgradebatPanel.SetActive(false);
 			BatObject.SetActive(false);
 			ShopUIPanel.SetActive(true);
@@ -757,6 +761,7 @@ public class MainUI : MonoBehaviour {
 
 			print("No coins");
 			shopui=false;
+			foreach (GameObject Bat in Bats) Bat.SetActive(false);
 			UpgradebatPanel.SetActive(false);
 			BatObject.SetActive(false);
 			ShopUIPanel.SetActive(true);

@@ -448,6 +448,7 @@ public class MenuPageHandler : MonoBehaviour
     {
         // ShowGPlus is called only when the menu is shown; every other page hides it.
         ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.ShowGPlus);
+        StaticVariables.mMenuState = e_MENU_STATE.None;
         UpdateCoinCount();
         PlusButtonChange(true);
         g_Menu.SetActive(true);

@@ -120,7 +120,11 @@ public class MenuTests
 		AssertButton(H.btn_UserCountryDone, false);
 		Assert.False(PlayerPrefs.HasKey("ShowMenuPage"));
 		Call("OnSelectingCountry", 3);
+		NativePhone.Reset();
 		Tap("Done");
+		Kit.Run(0.1f);
+		Tap("Done"); // a second tap during the popup's exit is not taken
+		Assert.Equal(new[] { "ShowGPlus" }, NativePhone.Calls);
 		Assert.Equal(1, PlayerPrefs.GetInt("ShowMenuPage"));
 		Assert.True(H.g_Menu.activeSelf);
 		Assert.Equal("GBR", H.txt_MenuUserCountry.text);

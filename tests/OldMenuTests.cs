@@ -374,6 +374,43 @@ public class OldMenuTests
 	}
 
 	[Fact]
+	public void NoCoinsInTheShopPutsTheBatsAwayAndTheCoinsPanelLeadsBackToTheMenu()
+	{
+		Menu();
+		MainUI ui = UI;
+		Click("ShopUIButton", "BatButton", "PrevBat", "UnlockBatButton"); // GoldBat: 2000 of 1500
+		Assert.All(ui.Bats, b => Assert.False(b.activeSelf));
+		Click("CoinUIEnable", "CoinUIDisable");
+		Assert.True(ui.Mainui.activeSelf && ui.MenuObjects.activeSelf);
+		Click("ShopUIButton", "BatButton", "SelectBat");
+		Assert.Equal(0, Int("BatNo"));
+		PlayerPrefs.SetInt("BatCoins", 0);
+		foreach (string upgrade in new[] { "SpinButton", "ControlButton", "PowerButton" })
+		{
+			Click("NoCoinspanelClose", "ShopUIButton", "BatButton", "UpgradeBatButton", upgrade);
+			Assert.True(ui.NocoinsPanel.activeSelf);
+			Assert.All(ui.Bats, b => Assert.False(b.activeSelf));
+		}
+		Click("CoinUIEnable", "CoinUIDisable");
+		Assert.True(ui.Mainui.activeSelf);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void EnergyBoughtFromTheNoEnergyPanelShowsTheMenuAgain()
+	{
+		Menu();
+		MainUI ui = UI;
+		PlayerPrefs.SetFloat("EnergyValue", 0);
+		Kit.Run(0.02f);
+		Click("QuickPlayButton", "EnergyUIEnable");
+		Send("BuyEnergySmall", "BuyenergyButton");
+		Assert.Equal(0.3f, EnergyPref, 4);
+		Assert.True(ui.Mainui.activeSelf);
+		Assert.False(ui.EnergyUIPanel.activeSelf || ui.NoenergyPanel.activeSelf);
+	}
+
+	[Fact]
 	public void CoinAndEnergyPanelsOpenAndCloseBackToTheMenu()
 	{
 		Menu();
