@@ -108,10 +108,17 @@ public class ExternalInterfaceHandler : MonoBehaviour {
 			case eBUTTON_CALL_STATE.ShowGPlus:
 			case eBUTTON_CALL_STATE.HideGPlus:
 			case eBUTTON_CALL_STATE.FBLike:
-			case eBUTTON_CALL_STATE.Share_Content:
 			case eBUTTON_CALL_STATE.Rate_Native:
 			case eBUTTON_CALL_STATE.Share_Native:
 				NativePhone.Send(state.ToString(), value);
+			break;
+
+			case eBUTTON_CALL_STATE.Share_Content:
+				// The phone shares the fact that the level complete page shows; once shared, the
+				// page's offer is paid and the share counts towards the next offer.
+				NativePhone.Send(state.ToString(), StaticVariables._sFactShareContent[StaticVariables._iShareSelectedCount]);
+				PlayerPrefs.SetInt(StaticVariables._sTotalGold, PlayerPrefs.GetInt(StaticVariables._sTotalGold) + StaticVariables._iCoinForFactShare);
+				PlayerPrefs.SetInt(StaticVariables._sFactShareCountNo, PlayerPrefs.GetInt(StaticVariables._sFactShareCountNo) + 1);
 			break;
 		}
 

@@ -239,13 +239,34 @@ public class MatchScreenTests
 	}
 
 	[Fact]
+	public void ShareHandsOnThePagesFactAndPaysItsOfferWhichGrowsWithEachShare()
+	{
+		Playing(3);
+		for (int shares = 1; shares <= 2; shares++)
+		{
+			UI.ShowLevelComplete();
+			Kit.Run(1.6f);
+			int gold = Pref(SV._sTotalGold);
+			string fact = UI.g_LCUI.GetComponent<LevelCompleteUIHandler>()._FactToShare.text;
+			Tap("Share");
+			Assert.Equal("Share_Content:" + fact, NativePhone.Calls.Last());
+			Assert.Equal((gold + SV._iCoinForFactShare, shares), (Pref(SV._sTotalGold), Pref(SV._sFactShareCountNo)));
+			Engine.LoadScene("Gameplay_Stadium 1");
+			Kit.Run(1.6f);
+			Tap("Start");
+		}
+		Assert.InRange(SV._iCoinForFactShare, 20, 44);
+		Clean();
+	}
+
+	[Fact]
 	public void LevelCompleteShareLikeMoreGamesKeepThePageHomeAndRetryLeave()
 	{
 		Playing(2);
 		UI.ShowLevelComplete();
 		Kit.Run(1.6f);
 		foreach (string b in new[] { "Share", "FBLike", "MoreGames" }) Tap(b);
-		Assert.Equal(new[] { "Share_Content", "FBLike", "MoreGames" }, NativePhone.Calls);
+		Assert.Equal(new[] { "Share_Content:" + SV._sFactShareContent[SV._iShareSelectedCount], "FBLike", "MoreGames" }, NativePhone.Calls);
 		Assert.Equal(e_GAME_STATE.Victory, SV.mGameState);
 		Tap("Home");
 		Kit.Run(1.6f);
