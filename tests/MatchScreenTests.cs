@@ -148,6 +148,28 @@ public class MatchScreenTests
 	}
 
 	[Fact]
+	public void TheStartAndPausePagesHoldTheirBackgroundDimmedAndOnlyFadeItOut()
+	{
+		float Bg(GameObject page) => page.transform.Find("BGFade").GetComponent<UnityEngine.UI.Image>().color.a;
+		void FadesOut(GameObject page)
+		{
+			for (float a = 1; page.activeSelf; Engine.RunFrames(1)) { Assert.InRange(Bg(page), 0, a); a = Bg(page); }
+			Assert.Equal(0f, Bg(page));
+		}
+		Open();
+		Kit.Run(1.6f);
+		Assert.Equal((1f, 0f, 0f), (Bg(UI.g_GameStart), Bg(UI.g_LCUI), Bg(UI.g_LFUI)));
+		Tap("Start");
+		FadesOut(UI.g_GameStart);
+		Tap("Pause");
+		Kit.Run(2f);
+		Assert.Equal(1f, Bg(UI.g_PauseUI));
+		Tap("Resume");
+		FadesOut(UI.g_PauseUI);
+		Clean();
+	}
+
+	[Fact]
 	public void PauseSoundsMoreGamesRetryAndHome()
 	{
 		Playing();

@@ -46,10 +46,11 @@ public static partial class Scenes
 		Set("scr_TopBase", top); Set("scr_BottomBase", bottom);
 		Set("vec_TopPos", new Vector3(0, 150, 0)); Set("vec_BottomPos", new Vector3(0, -150, 0));
 		Set("vec_MoveTopPos", new Vector3(0, 900, 0)); Set("vec_MoveBottomPos", new Vector3(0, -900, 0));
+		// The start and pause pages never fade their background in (only out, from 1): it is held at 1.
 		foreach (string fade in new[] { "scr_FadeBase", "scr_BGFade" })
 		{
 			SlideUI s = Part<SlideUI>(fade.Substring(4), page.transform);
-			s.gameObject.AddComponent<Image>().color = new Color(0, 0, 0, 0);
+			s.gameObject.AddComponent<Image>().color = new Color(0, 0, 0, fade == "scr_BGFade" && script is GameStartUIHandler ? 1 : 0);
 			Set(fade, s);
 		}
 		GameObject[] b = new GameObject[buttons.Length];
