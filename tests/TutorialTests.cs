@@ -192,6 +192,25 @@ public class TutorialTests
 	}
 
 	[Fact]
+	public void ANaturalMissIsRestoredOnItsFailContactAndTheAIServesAgainForAReturn()
+	{
+		ToBall();
+		Serve();
+		while (Title != "3.RETURN BALL") Engine.RunFrames(1);
+		Kit.Run(0.3f);
+		Click(); // while the serve is still in the air
+		Drag(Bat.position, -200); // the bat left aside: the ball passes by
+		for (int i = 0; i < 200 && AI.mb_Tuto; i++) Engine.RunFrames(1);
+		Assert.True(T.IsInvoking("Show_ReturnBallAction"));
+		Assert.False(Ball.GetComponent<Collider>().enabled);
+		Kit.Run(0.54f);
+		Assert.Equal(-8, Body.velocity.z);
+		Kit.Run(2.5f);
+		Assert.Equal("4.Drag Bat ", Title);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void SecondBounceOnASideScoresForTheOtherAndLateShowsTheReturnStep()
 	{
 		ToBall();

@@ -57,11 +57,11 @@ public static partial class Scenes
 		TutoBox("TableBottom_AI", play, new Vector3(0, -0.625f, 7.05f), new Vector3(5.2f, 0.05f, 4.7f), true, null)
 			.AddComponent<TbleBtmColliders_Tuto>().Is_AITbl_BtmCol = true;
 		TutoBox("BallTrigger", play, new Vector3(0, 0.4f, 7.5f), new Vector3(5.2f, 2.1f, 3.8f), true, "BallTrigger");
-		// A ball off the table lands on the floor (restore); one the player misses meets the low
-		// barrier behind the player's end first (below the mouse's rays to the bat).
-		TutoBox("Floor", play, new Vector3(0, -3, 10), new Vector3(60, 0.2f, 60), false, null)
+		// A ball off the table lands on the floor, which restores it and, while the player has a
+		// ball to return, fails the step (FailTrigger): behind or wide, the restore (0.2 s) and the
+		// retry (0.5 s) start on the same contact, so the retry's serve comes after the restore.
+		TutoBox("Floor", play, new Vector3(0, -3, 10), new Vector3(60, 0.2f, 60), false, "FailTrigger")
 			.AddComponent<BallRestore_Tuto>().Ball = ball;
-		TutoBox("FailWall", play, new Vector3(0, -1.5f, -4.5f), new Vector3(60, 3, 0.2f), false, "FailTrigger");
 	}
 
 	static GameObject TutoBox(string name, Transform parent, Vector3 center, Vector3 size, bool trigger, string tag)
