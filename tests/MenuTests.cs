@@ -340,4 +340,15 @@ public class MenuTests
 		Assert.True(AnimationScript_AI.AIAction && !AnimationScript_Plr.PlayerAction);
 		Assert.Equal(1, Count("BatWave(Clone)"));
 	}
+
+	[Fact]
+	public void TheRallysEffectsShowWhereTheBallStepsAndMeetsABat()
+	{
+		Kit.Fresh("MenuScene");
+		Kit.Run(0.7f);
+		string shown = Host.Show();
+		foreach (string fx in new[] { "StepParticle", "BallStepRing", "BatWave" })
+			Assert.Contains("\n" + fx + "(Clone)", shown);
+		Assert.InRange(Engine.Objects.First(g => g.name == "StepParticle(Clone)").transform.position.y, 0, 0.15f);
+	}
 }

@@ -126,7 +126,7 @@ public class OldMatchTests
 		Until(() => Taps == 1);
 		Assert.Equal(1, Played("tableTap"));
 		Assert.True(Rb.useGravity);
-		Assert.Contains(Engine.Objects, o => o.name == "ballPrint(Clone)");
+		Assert.Contains(Engine.Objects, o => o.name == "ballPrint(Clone)" && o.activeInHierarchy);
 		Kit.Run(0.32f);
 		Assert.DoesNotContain(Engine.Objects, o => o.name == "ballPrint(Clone)");
 		Until(() => G.playerTurn && !G.serveStarted);

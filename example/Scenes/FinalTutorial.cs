@@ -48,7 +48,7 @@ public static partial class Scenes
 		ball.AddComponent<MeshRenderer>();
 		BallScript_Tuto bs = ball.AddComponent<BallScript_Tuto>();
 		bs.paddle = bat;
-		bs.BatWave = Obj("BatWave", null, null, false); // the hit effect's prefab (missing art)
+		bs.BatWave = Obj("BatWave", Obj("Prefabs", null, null, false).transform); // the hit effect's prefab (missing art), out of play
 		bs.AIReturnSpeed = 1;
 
 		TutoBox("Table", play, new Vector3(0, -0.75f, 4.7f), new Vector3(5.2f, 0.2f, 9.4f), false, null);

@@ -78,9 +78,11 @@ public static partial class Scenes
 		ball.AddComponent<Rigidbody>();
 		ball.AddComponent<SphereCollider>().radius = 0.1f;
 		Animation_Ball ab = ball.AddComponent<Animation_Ball>();
-		ab.StepParticle = Obj("StepParticle", active: false);
-		ab.BallStepRing = Obj("BallStepRing", active: false);
-		ab.BatWave = Obj("BatWave", active: false);
+		// The effects' prefabs (missing art) are active, kept out of play under an inactive holder.
+		Transform prefabs = Obj("Prefabs", active: false).transform;
+		ab.StepParticle = Obj("StepParticle", prefabs);
+		ab.BallStepRing = Obj("BallStepRing", prefabs);
+		ab.BatWave = Obj("BatWave", prefabs);
 	}
 
 	static void Bat<T>(string name, float z) where T : Component

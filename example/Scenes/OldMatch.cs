@@ -35,7 +35,7 @@ public static partial class Scenes
 
 		GamePlayManager gpm = Obj("GamePlayManager").AddComponent<GamePlayManager>();
 		gpm.ball = ball;
-		gpm.ballPrint = Obj("ballPrint", gpm.transform, null, false);
+		gpm.ballPrint = Obj("ballPrint", Obj("Prefabs", gpm.transform, null, false).transform); // a prefab, out of play
 		gpm.errormessage = Obj("errormessage", gpm.transform, null, false);
 		gpm.playerServe = gpm.playerTurn = true;
 		Fill(gpm, "player");
