@@ -79,14 +79,8 @@ public static class Host
 			else PlayerPrefs.SetString(cm[1], (string)typed);
 			return;
 		}
-		Component c = null;
-		Type type = isStatic ? typeof(StaticVariables).Assembly.GetType(cm[0]) ?? throw new ArgumentException("no class " + cm[0]) : null;
-		if (!isStatic)
-		{
-			GameObject g = Find(w[1]);
-			c = Array.Find(g.GetComponents<Component>(), x => x.GetType().Name == cm[0]) ?? throw new ArgumentException("no component " + cm[0] + " on " + w[1]);
-			type = c.GetType();
-		}
+		Component c = isStatic ? null : Array.Find(Find(w[1]).GetComponents<Component>(), x => x.GetType().Name == cm[0]) ?? throw new ArgumentException("no component " + cm[0] + " on " + w[1]);
+		Type type = isStatic ? typeof(StaticVariables).Assembly.GetType(cm[0]) ?? throw new ArgumentException("no class " + cm[0]) : c.GetType();
 		FieldInfo f = type.GetField(cm[1], (isStatic ? BindingFlags.Static : BindingFlags.Instance) | BindingFlags.Public | BindingFlags.NonPublic);
 		PropertyInfo p = f == null ? type.GetProperty(cm[1]) : null;
 		Type t = f?.FieldType ?? p?.PropertyType ?? throw new ArgumentException("no member " + cm[1]);
