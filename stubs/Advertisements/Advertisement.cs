@@ -13,7 +13,6 @@ namespace UnityEngine.Advertisements
 	public static class Advertisement
 	{
 		public static bool Initialized;
-		public static readonly List<string> ShownPlacements = new List<string>();
 
 		public static bool isSupported
 		{
@@ -32,7 +31,6 @@ namespace UnityEngine.Advertisements
 
 		public static void Show(string placementId, ShowOptions options)
 		{
-			ShownPlacements.Add(placementId);
 			Debug.Log("[ads] shown " + placementId);
 			if (options != null && options.resultCallback != null)
 				options.resultCallback(ShowResult.Finished);
@@ -41,7 +39,6 @@ namespace UnityEngine.Advertisements
 		public static void Reset()
 		{
 			Initialized = false;
-			ShownPlacements.Clear();
 		}
 	}
 }

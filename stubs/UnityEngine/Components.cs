@@ -10,7 +10,6 @@ namespace UnityEngine
 	{
 		public float fieldOfView = 60f;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
 		public bool orthographic;
 		public float orthographicSize = 5f;
 		public Rect rect = new Rect(0, 0, 1, 1);
@@ -73,15 +72,11 @@ namespace UnityEngine
 
 	public class MeshRenderer : Renderer { }
 
-	public class TrailRenderer : Renderer
-	{
-		public float time = 5f;
-	}
+	public class TrailRenderer : Renderer { }
 
 	public class Material : Object
 	{
 		public Texture mainTexture;
-		public Color color = Color.white;
 	}
 
 	public class Texture : Object { }
@@ -100,7 +95,6 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1f;
 		public bool mute;
-		public bool loop;
 		public bool isPlaying;
 		/// <summary>Every clip this source has played, in order.</summary>
 		public List<AudioClip> played = new List<AudioClip>();
@@ -124,7 +118,6 @@ namespace UnityEngine
 		public static int width { get; internal set; } = 1280;
 		public static int height { get; internal set; } = 720;
 		public static int sleepTimeout = SleepTimeout.SystemSetting;
-		public static void SetResolution(int w, int h, bool fullscreen) => Engine.SetScreen(w, h);
 	}
 
 	public static class Time
@@ -144,7 +137,6 @@ namespace UnityEngine
 		public Vector2 position;
 		public Vector2 deltaPosition;
 		public TouchPhase phase;
-		public int tapCount;
 	}
 
 	public enum KeyCode
@@ -171,7 +163,6 @@ namespace UnityEngine
 		public static int touchCount => touchList.Length;
 		public static Touch GetTouch(int index) => touchList[index];
 		public static bool GetKeyDown(KeyCode key) => keys.Contains(key);
-		public static bool GetKeyDown(string name) => Enum.TryParse(name, true, out KeyCode k) && keys.Contains(k);
 		/// <summary>"Mouse X" / "Mouse Y": the mouse's move this frame; other axes read 0.</summary>
 		public static float GetAxis(string axisName) => axisName == "Mouse X" ? mouseDelta.x : axisName == "Mouse Y" ? mouseDelta.y : 0;
 
@@ -210,9 +201,7 @@ namespace UnityEngine
 		public static float GetFloat(string key, float defaultValue = 0f) => floats.TryGetValue(key, out float v) ? v : defaultValue;
 		public static string GetString(string key, string defaultValue = "") => strings.TryGetValue(key, out string v) ? v : defaultValue;
 		public static bool HasKey(string key) => ints.ContainsKey(key) || floats.ContainsKey(key) || strings.ContainsKey(key);
-		public static void DeleteKey(string key) => Remove(key);
 		public static void DeleteAll() { ints.Clear(); floats.Clear(); strings.Clear(); }
-		public static void Save() { }
 		static void Remove(string key) { ints.Remove(key); floats.Remove(key); strings.Remove(key); }
 
 		/// <summary>Every record as "key = value", for the host's listing.</summary>
@@ -247,7 +236,7 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
 	public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-	public class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
+	public class SpaceAttribute : Attribute { public SpaceAttribute(float height) { } }
 	public class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 	public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 	public class ExecuteInEditMode : Attribute { }

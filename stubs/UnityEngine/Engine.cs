@@ -74,7 +74,6 @@ namespace UnityEngine
 		}
 		public static void SetTouch(Vector2 position, Vector2 delta, TouchPhase phase) =>
 			Input.touchList = new[] { new Touch { position = position, deltaPosition = delta, phase = phase } };
-		public static void ClearTouches() => Input.touchList = new Touch[0];
 		/// <summary>The key counts as pressed during the next frame.</summary>
 		public static void PressKey(KeyCode key) => Input.keysNext.Add(key);
 		public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
@@ -124,7 +123,7 @@ namespace UnityEngine
 
 		static void StartResult(MonoBehaviour mb, object result)
 		{
-			if (result is IEnumerator e) StartRoutine(mb, e, "Start");
+			if (result is IEnumerator e) StartRoutine(mb, e);
 		}
 
 		static List<MonoBehaviour> LiveScripts()
@@ -341,14 +340,13 @@ namespace UnityEngine
 		}
 
 		/// <summary>SendMessage: every script of an active object that has the method.</summary>
-		internal static int Send(GameObject g, string method, object value, bool requireReceiver)
+		internal static void Send(GameObject g, string method, object value)
 		{
 			int count = 0;
 			if (!g.destroyed && g.activeInHierarchy)
 				foreach (Component c in g.components.ToArray())
 					if (c is MonoBehaviour mb && !mb.destroyed && HasMethod(mb, method)) { Call(mb, method, value, value != null); count++; }
-			if (count == 0 && requireReceiver) Debug.LogError("SendMessage " + method + " has no receiver!");
-			return count;
+			if (count == 0) Debug.LogError("SendMessage " + method + " has no receiver!");
 		}
 
 		/// <summary>Sends a physics message to the awake scripts of an active object, enabled or not.</summary>
@@ -386,7 +384,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator e, string name)
+		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator e)
 		{
 			if (e == null) return null;
 			if (!owner.go.activeInHierarchy)
@@ -394,7 +392,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			Coroutine r = new Coroutine { owner = owner, root = e, name = name };
+			Coroutine r = new Coroutine { owner = owner };
 			r.stack.Push(e);
 			routines.Add(r);
 			Step(r);
@@ -449,8 +447,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal IEnumerator root;
-		internal string name;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal int resumeFrame;
 		internal double waitUntil;

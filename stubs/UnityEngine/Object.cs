@@ -61,17 +61,12 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
 			tr = new RectTransform();
 			Attach(tr);
 			Engine.objects.Add(this);
-		}
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components) AddComponent(t);
 		}
 
 		public Transform transform => tr;
@@ -101,11 +96,6 @@ namespace UnityEngine
 			foreach (Component c in components) if (!c.destroyed && c is T t) return t;
 			return default;
 		}
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
-			return null;
-		}
 		public T[] GetComponents<T>()
 		{
 			List<T> list = new List<T>();
@@ -125,8 +115,7 @@ namespace UnityEngine
 			return default;
 		}
 
-		public void SendMessage(string methodName, object value = null) => Engine.Send(this, methodName, value, true);
-		public bool CompareTag(string t) => tag == t;
+		public void SendMessage(string methodName, object value = null) => Engine.Send(this, methodName, value);
 
 		/// <summary>Active objects only, as in the engine.</summary>
 		public static GameObject Find(string name)
@@ -150,11 +139,8 @@ namespace UnityEngine
 		public string tag { get => go.tag; set => go.tag = value; }
 		public override string name { get => go.name; set => go.name = value; }
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(Type type) => go.GetComponent(type);
 		public T[] GetComponents<T>() => go.GetComponents<T>();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
-		public void SendMessage(string methodName, object value = null) => go.SendMessage(methodName, value);
-		public bool CompareTag(string t) => go.tag == t;
 	}
 
 	public class Behaviour : Component
@@ -177,11 +163,11 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName);
 		public bool IsInvoking(string methodName) => Engine.invokes.Exists(i => i.owner == (object)this && i.method == methodName);
 
-		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartRoutine(this, routine, null);
+		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartRoutine(this, routine);
 		public Coroutine StartCoroutine(string methodName, object value = null)
 		{
 			object result = Engine.Call(this, methodName, value, value != null);
-			return result is IEnumerator e ? Engine.StartRoutine(this, e, methodName) : null;
+			return result is IEnumerator e ? Engine.StartRoutine(this, e) : null;
 		}
 		public void StopAllCoroutines() { foreach (Coroutine r in Engine.routines) if (r.owner == (object)this) r.done = true; }
 
@@ -214,8 +200,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 lossyScale => par == null ? ls : Vector3.Scale(par.lossyScale, ls);
 		public Vector3 forward => rotation * Vector3.forward;
-		public Vector3 right => rotation * Vector3.right;
-		public Vector3 up => rotation * Vector3.up;
 
 		public Transform parent { get => par; set => SetParent(value, true); }
 		public Transform root => par == null ? this : par.root;
@@ -249,9 +233,7 @@ namespace UnityEngine
 		}
 
 		public void Rotate(float xAngle, float yAngle, float zAngle) => lr = lr * Quaternion.Euler(xAngle, yAngle, zAngle);
-		public void Rotate(Vector3 eulers) => Rotate(eulers.x, eulers.y, eulers.z);
 		public void Translate(Vector3 translation) => position += rotation * translation;
-		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
 		public void LookAt(Transform target) => LookAt(target.position);
 		public void LookAt(Vector3 worldPosition)
 		{

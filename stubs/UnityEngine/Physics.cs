@@ -90,8 +90,6 @@ namespace UnityEngine
 		public Vector3 normal;
 		public float distance;
 		public Collider collider;
-		public Transform transform => collider ? collider.transform : null;
-		public Rigidbody rigidbody => collider ? collider.attachedRigidbody : null;
 	}
 
 	public static class Physics
@@ -240,8 +238,6 @@ namespace UnityEngine
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = -1) =>
 			Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = -1) =>
-			Raycast(origin, direction, out RaycastHit _, maxDistance, layerMask);
 
 		/// <summary>The nearest collider the ray enters within maxDistance; colliders it starts inside are skipped.</summary>
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = -1)
