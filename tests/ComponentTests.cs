@@ -5,12 +5,12 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using static Scenes;
+using static Kit;
 
 public class ComponentTests
 {
 	public class Driver : MonoBehaviour { }
 
-	static void Near(Vector3 e, Vector3 a, float tol = 0.01f) => Assert.True((e - a).magnitude < tol, e + " vs " + a);
 
 	// A fresh engine; the builder makes the objects as a scene would, then frames run.
 	static void Build(Action build) { Engine.Reset(); Engine.Build(build); }

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Kit;
 
 public class MatchPlayTests
 {
@@ -24,14 +25,7 @@ public class MatchPlayTests
 	// The only errors are BallScript's (older set): it looks up AudioManager/GamePlayManager, not in this scene.
 	static void Clean() => Assert.Empty(Engine.Errors);
 
-	static void Near(Vector3 want, Vector3 got, float tol = 0.01f) => Assert.True((want - got).magnitude <= tol, $"{want} != {got}");
 	static float Roll(GameObject g) => (g.transform.eulerAngles.z + 180) % 360 - 180;
-	static void Mouse(float x, float y, bool? down = null)
-	{
-		Engine.SetMouse(x, y);
-		if (down.HasValue) Engine.MouseButton(0, down.Value);
-		Engine.RunFrames(1);
-	}
 	static Vector3 Aim(float x, float y)
 	{
 		Vector3 w = Camera.main.ScreenToWorldPoint(new Vector3(x, y, 5));

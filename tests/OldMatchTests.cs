@@ -3,6 +3,7 @@ using System.Linq;
 using SA.Common.Pattern;
 using UnityEngine;
 using Xunit;
+using static Kit;
 
 // The older match (Environment1..3). Mouse y 200 puts the bat at z 5, y 150 (after a press) at 5.5;
 // the player serves first.
@@ -23,13 +24,6 @@ public class OldMatchTests
 	{
 		for (int i = 0; i < max / 0.02f && !done(); i++) Engine.RunFrames(1);
 		Assert.True(done());
-	}
-
-	static void Mouse(float x, float y, bool? down = null)
-	{
-		Engine.SetMouse(x, y);
-		if (down.HasValue) Engine.MouseButton(0, down.Value);
-		Engine.RunFrames(1);
 	}
 
 	static void AiServes()

@@ -32,4 +32,12 @@ public static class Kit
 	public static void Run(float seconds) => Engine.RunSeconds(seconds);
 	public static GameObject Find(string name) => GameObject.Find(name);
 	public static T Get<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
+	public static void Near(Vector3 want, Vector3 got, float tol = 0.01f) => Assert.True((want - got).magnitude <= tol, $"{want} != {got}");
+	/// <summary>Moves the mouse, presses or releases it if asked, and runs one frame.</summary>
+	public static void Mouse(float x, float y, bool? down = null)
+	{
+		Engine.SetMouse(x, y);
+		if (down.HasValue) Engine.MouseButton(0, down.Value);
+		Engine.RunFrames(1);
+	}
 }

@@ -34,10 +34,10 @@ public static partial class Scenes
 
 		Transform play = (tut._gGameplayObj = Obj("Gameplay", null, null, false)).transform;
 		// The AI bat comes before the ball, so its Update sees a pending AI serve before the ball takes it.
-		GameObject ai = TutoBox("AIBat", play, new Vector3(0, 0, 10.15f), new Vector3(1.2f, 1.4f, 0.3f), false, "TenniesBat1");
+		GameObject ai = Box("AIBat", play, new Vector3(0, 0, 10.15f), new Vector3(1.2f, 1.4f, 0.3f), false, "TenniesBat1");
 		ai.transform.rotation = Quaternion.Euler(0, 180, 0);
 		ai.AddComponent<AIScript_Tuto>().Bat_AI = tut.AI_Bat = ai;
-		GameObject bat = TutoBox("TennisBat", play, new Vector3(0, -0.4f, -0.4f), new Vector3(1.2f, 1.4f, 0.3f), false, null);
+		GameObject bat = Box("TennisBat", play, new Vector3(0, -0.4f, -0.4f), new Vector3(1.2f, 1.4f, 0.3f));
 		bat.transform.rotation = Quaternion.Euler(0, 180, 0);
 		bat.AddComponent<DragByTouch_Tuto>().MainBat = bat;
 
@@ -51,26 +51,16 @@ public static partial class Scenes
 		bs.BatWave = Obj("BatWave", Obj("Prefabs", null, null, false).transform); // the hit effect's prefab (missing art), out of play
 		bs.AIReturnSpeed = 1;
 
-		TutoBox("Table", play, new Vector3(0, -0.75f, 4.7f), new Vector3(5.2f, 0.2f, 9.4f), false, null);
-		TutoBox("TableBottom_Player", play, new Vector3(0, -0.625f, 2.35f), new Vector3(5.2f, 0.05f, 4.7f), true, null)
+		Box("Table", play, new Vector3(0, -0.75f, 4.7f), new Vector3(5.2f, 0.2f, 9.4f));
+		Box("TableBottom_Player", play, new Vector3(0, -0.625f, 2.35f), new Vector3(5.2f, 0.05f, 4.7f), true)
 			.AddComponent<TbleBtmColliders_Tuto>().Is_PlyTbl_BtmCol = true;
-		TutoBox("TableBottom_AI", play, new Vector3(0, -0.625f, 7.05f), new Vector3(5.2f, 0.05f, 4.7f), true, null)
+		Box("TableBottom_AI", play, new Vector3(0, -0.625f, 7.05f), new Vector3(5.2f, 0.05f, 4.7f), true)
 			.AddComponent<TbleBtmColliders_Tuto>().Is_AITbl_BtmCol = true;
-		TutoBox("BallTrigger", play, new Vector3(0, 0.4f, 7.5f), new Vector3(5.2f, 2.1f, 3.8f), true, "BallTrigger");
+		Box("BallTrigger", play, new Vector3(0, 0.4f, 7.5f), new Vector3(5.2f, 2.1f, 3.8f), true, "BallTrigger");
 		// A ball off the table lands on the floor, which restores it and, while the player has a
 		// ball to return, fails the step (FailTrigger): behind or wide, the restore (0.2 s) and the
 		// retry (0.5 s) start on the same contact, so the retry's serve comes after the restore.
-		TutoBox("Floor", play, new Vector3(0, -3, 10), new Vector3(60, 0.2f, 60), false, "FailTrigger")
+		Box("Floor", play, new Vector3(0, -3, 10), new Vector3(60, 0.2f, 60), false, "FailTrigger")
 			.AddComponent<BallRestore_Tuto>().Ball = ball;
-	}
-
-	static GameObject TutoBox(string name, Transform parent, Vector3 center, Vector3 size, bool trigger, string tag)
-	{
-		GameObject g = Obj(name, parent, tag);
-		g.transform.position = center;
-		BoxCollider box = g.AddComponent<BoxCollider>();
-		box.size = size;
-		box.isTrigger = trigger;
-		return g;
 	}
 }

@@ -56,20 +56,13 @@ public static partial class Scenes
 		ui.playerScore_Lbl.text = ui.opponentScore_Lbl.text = "0";
 		Obj("gamePlayUI").AddComponent<gamePlayUI>();
 
-		OldBox("PlayerFloor", "PlayerFloor", new Vector3(0, 2.9f, 2.4f), new Vector3(6, 0.2f, 4.8f));
-		OldBox("AiFloor", "AiFloor", new Vector3(0, 2.9f, -2.4f), new Vector3(6, 0.2f, 4.8f));
-		OldBox("Net", "Net", new Vector3(0, 3.2f, 0), new Vector3(6.4f, 0.4f, 0.04f));
-		OldBox("Floor", "Floor", new Vector3(0, -0.5f, 0), new Vector3(40, 1, 40));
-		OldBox("boder", "boder", new Vector3(0, 5, -12), new Vector3(24, 10, 1));
-		OldBox("boder", "boder", new Vector3(0, 5, 12), new Vector3(24, 10, 1));
-		OldBox("boder", "boder", new Vector3(-10, 5, 0), new Vector3(1, 10, 24));
-		OldBox("boder", "boder", new Vector3(10, 5, 0), new Vector3(1, 10, 24));
-	}
-
-	static void OldBox(string name, string tag, Vector3 center, Vector3 size)
-	{
-		GameObject g = Obj(name, null, tag);
-		g.transform.position = center;
-		g.AddComponent<BoxCollider>().size = size;
+		Box("PlayerFloor", null, new Vector3(0, 2.9f, 2.4f), new Vector3(6, 0.2f, 4.8f), tag: "PlayerFloor");
+		Box("AiFloor", null, new Vector3(0, 2.9f, -2.4f), new Vector3(6, 0.2f, 4.8f), tag: "AiFloor");
+		Box("Net", null, new Vector3(0, 3.2f, 0), new Vector3(6.4f, 0.4f, 0.04f), tag: "Net");
+		Box("Floor", null, new Vector3(0, -0.5f, 0), new Vector3(40, 1, 40), tag: "Floor");
+		Box("boder", null, new Vector3(0, 5, -12), new Vector3(24, 10, 1), tag: "boder");
+		Box("boder", null, new Vector3(0, 5, 12), new Vector3(24, 10, 1), tag: "boder");
+		Box("boder", null, new Vector3(-10, 5, 0), new Vector3(1, 10, 24), tag: "boder");
+		Box("boder", null, new Vector3(10, 5, 0), new Vector3(1, 10, 24), tag: "boder");
 	}
 }

@@ -65,6 +65,17 @@ public static partial class Scenes
 		return g;
 	}
 
+	/// <summary>An object at center with a world-aligned box collider of that size.</summary>
+	public static GameObject Box(string name, Transform parent, Vector3 center, Vector3 size, bool trigger = false, string tag = null)
+	{
+		GameObject g = Obj(name, parent, tag);
+		g.transform.position = center;
+		BoxCollider box = g.AddComponent<BoxCollider>();
+		box.size = size;
+		box.isTrigger = trigger;
+		return g;
+	}
+
 	public static T Part<T>(string name, Transform parent) where T : Component => Obj(name, parent).AddComponent<T>();
 
 	public static T[] Placeholders<T>(string name, int count) where T : UnityEngine.Object, new()

@@ -7,7 +7,4 @@ public static partial class Scenes
 		StadiumPlay();
 		StadiumScreens();
 	}
-
-	static partial void StadiumPlay();
-	static partial void StadiumScreens();
 }

@@ -6,7 +6,7 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	static partial void StadiumPlay()
+	static void StadiumPlay()
 	{
 		// The rig first: its script moves the camera before the bat reads the touch through it.
 		GameObject rig = Obj("CameraRig");

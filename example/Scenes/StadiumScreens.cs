@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
-	static partial void StadiumScreens()
+	static void StadiumScreens()
 	{
 		GameObject ui = Obj("UIHandler");
 		UIHandler handler = ui.AddComponent<UIHandler>();
