@@ -18,7 +18,6 @@ public static partial class Scenes
 		GameObject cam = Obj("Main Camera", null, "MainCamera");
 		cam.AddComponent<Camera>();
 		cam.AddComponent<AudioSource>();
-		cam.AddComponent<AudioSource>();
 		cam.transform.position = new Vector3(0, 9.33f, 16.76f);
 		cam.transform.rotation = Quaternion.Euler(10, 180, 0);
 

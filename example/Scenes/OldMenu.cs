@@ -10,7 +10,6 @@ public static partial class Scenes
 	[Scene("Splash")]
 	static void Splash()
 	{
-		Obj("SplashLogo");
 		Obj("LoadMenu").AddComponent<LoadMenu>().timer = 3f;
 	}
 
