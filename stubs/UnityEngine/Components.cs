@@ -95,14 +95,12 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1f;
 		public bool mute;
-		public bool isPlaying;
 		/// <summary>Every clip this source has played, in order.</summary>
 		public List<AudioClip> played = new List<AudioClip>();
 
 		public void Play()
 		{
 			if (!enabled || !gameObject.activeInHierarchy) { Debug.LogWarning("Can not play a disabled audio source"); return; }
-			isPlaying = true;
 			played.Add(clip);
 		}
 	}
