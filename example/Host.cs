@@ -133,7 +133,7 @@ public static class Host
 			case Dropdown d: return "dropdown=" + d.value;
 			case Scrollbar s: return "scroll=" + F(s.value);
 			case AudioSource a: return "audio(" + (a.clip ? a.clip.name : "-") + (a.mute ? " muted" : "") + (a.enabled ? "" : " off") + ")";
-			case UILabel l: return "label=\"" + l.text + "\"";
+			case UILabel l: return "label=\"" + l.text + "\"" + (l.enabled ? "" : "(off)");
 			case UISlider s: return "slider=" + F(s.value);
 			case UISprite s: return "sprite(fill=" + F(s.fillAmount) + ")";
 			case MonoBehaviour m when m.GetType().Assembly != typeof(Image).Assembly: return m.GetType().Name + (m.enabled ? "" : "(off)");

@@ -41,7 +41,7 @@ public class AIScript_Tuto : MonoBehaviour
 		if( mb_AIAction)
 		{
 			
-			if (GameObject.Find ("BallTennis").gameObject.activeInHierarchy) 
+			if (TutorialHandler._instance.TT_Ball.activeInHierarchy) 
 			{
 					
 					PlayerBall = GameObject.FindWithTag("PlayerBall").gameObject;

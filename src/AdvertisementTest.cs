@@ -31,7 +31,7 @@ public class AdvertisementTest : MonoBehaviour
 							if (Application.loadedLevelName == "testscene")
 							{
 								energy.energyvalue = PlayerPrefs.GetFloat("EnergyValue");
-								energy.energyvalue += 0.1f;
+								energy.energyvalue = Mathf.Min(energy.energyvalue + 0.1f, 1f);
 								PlayerPrefs.SetFloat("EnergyValue", energy.energyvalue);
 								if (energy.energyvalue == 1f)
 								{
@@ -41,7 +41,7 @@ public class AdvertisementTest : MonoBehaviour
 							if (Application.loadedLevelName == "Gameplay_Stadium 1")
 							{
 								float energyValue = PlayerPrefs.GetFloat("EnergyValue");
-								energyValue += 0.1f;
+								energyValue = Mathf.Min(energyValue + 0.1f, 1f);
 								PlayerPrefs.SetFloat("EnergyValue", energyValue);
 							}
 						}

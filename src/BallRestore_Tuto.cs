@@ -143,7 +143,7 @@ public class BallRestore_Tuto : MonoBehaviour
 
 				BallScript_Tuto.ServiceDone = false;
 				GameObject.FindWithTag("PlayerBall").gameObject.GetComponent<Renderer>().enabled = true;
-				AIScript.TempCount = 0;
+				AIScript_Tuto.TempCount = 0;
 				Debug.Log("False here");
 				print("AIScript.aiscript.Service_AI"  + AIScript_Tuto.aiscript.Service_AI);
 			}

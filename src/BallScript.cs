@@ -82,8 +82,6 @@ public class BallScript : MonoBehaviour
 
 				if (collision.gameObject.tag == "Floor") {
 
-					audiomanager.PlayFloorTap ();
-
 					if (TapCount <= 0) {
 						
 						if (gamePlayMgr.playerTurn) {

@@ -208,7 +208,7 @@ public class BallScript_Tuto : MonoBehaviour
 			if (AI_FirstShot == 0 && !AIScript_Tuto.aiscript.Service_AI )
 			{
 				
-				gameObject.GetComponent<Rigidbody>().velocity = new Vector3(BallVelocityAtAI.x/3 , (BallVelocityAtAI.y/2) + 2 , -10) * AIReturnSpeed;
+				gameObject.GetComponent<Rigidbody>().velocity = new Vector3(BallVelocityAtAI.x/3 , (BallVelocityAtAI.y/2) + 2 , -10);
 				AIScript_Tuto.aiscript.Service_AI = false;
 				Player_FirstShot = 1;
 				AI_FirstShot = 1;

@@ -49,7 +49,7 @@ public class CameraRoationEffects : MonoBehaviour
         // Local offset under the parent, used to put the camera back when it is reattached.
         StartposCamera = _goCamera.transform.localPosition;
         // Only the y component is used, as the parent's target yaw.
-        CameraRotationTowardsPoint(RotaionPoints[0].transform.position);
+        CameraRotationTowardsPoint(RotaionPoints[0].transform.eulerAngles);
     }
 
     // Update is called once per frame

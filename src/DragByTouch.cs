@@ -158,10 +158,10 @@ public class DragByTouch : MonoBehaviour {
                     MaxVal = CurrVal;
                 }
 
-                if (storesp)
+                if (storesp && !storefp)
                 {
                     Secpos = Deltapos.x;
-                    storefp = false;
+                    storesp = false;
                 }
 
                 FirstSwipeDirection = Firstpos - Secpos;
@@ -182,7 +182,6 @@ public class DragByTouch : MonoBehaviour {
 				}//else
 
                 storefp = false;
-                storesp = false;
                 PrevVal = CurrVal;
 
                 _fTimerVal += Time.deltaTime;

@@ -59,7 +59,7 @@ public class DragByTouch_Tuto : MonoBehaviour
 				plane.Raycast (Ray, out Dist);
 				Vector3 v3Pos = Ray.GetPoint (Dist);
 				
-				if (transform.position.z <= 4.5f)
+				if (v3Pos.z + v3Offset.z + 0.1f <= 4.5f)
 				{
 					transform.position = new Vector3 (v3Pos.x + v3Offset.x, -0.4f, v3Pos.z + v3Offset.z + 0.1f);
 				}

@@ -49,7 +49,7 @@ public class EnerySystem : MonoBehaviour {
             timer = timer - Time.deltaTime;
             if (Energytimer.gameObject.activeInHierarchy)
             {
-                Energytimer.text = Mathf.Floor(timer/60).ToString() + " : " + Mathf.Round(timer%60).ToString();
+                Energytimer.text = Mathf.Floor(timer/60).ToString() + " : " + Mathf.Floor(timer%60).ToString();
             }
             if (timer<=0)
             {
@@ -86,6 +86,7 @@ public class EnerySystem : MonoBehaviour {
     public void GameplayStart()
     {
         PlayerPrefs.SetInt("timerstart", 1);
+        Energytimer.enabled = true;
         EnergyValueDecrement();
         timer = 10*60;
         GameQuit();

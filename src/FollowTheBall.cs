@@ -21,26 +21,26 @@ public class FollowTheBall : MonoBehaviour {
 	void Update () {
         
 
-		// Each axis moves a fixed SpeedOfTheEnemy per frame, not scaled by Time.deltaTime, so
-		// tracking speed depends on frame rate. Equal values leave the axis unchanged.
+		// Each axis moves at most SpeedOfTheEnemy per frame, stopping at the ball, not scaled by
+		// Time.deltaTime, so tracking speed depends on frame rate. Equal values leave the axis unchanged.
 		if (theBall.transform.position.z>thePosition)
         {
-            thePosition += SpeedOfTheEnemy;
+            thePosition = Mathf.Min(thePosition + SpeedOfTheEnemy, theBall.transform.position.z);
            
         }
         else if(theBall.transform.position.z<thePosition)
         {
-            thePosition -= SpeedOfTheEnemy;
+            thePosition = Mathf.Max(thePosition - SpeedOfTheEnemy, theBall.transform.position.z);
          }
 
         if (theBall.transform.position.y > thePositionY)
         {
-            thePositionY += SpeedOfTheEnemy;
+            thePositionY = Mathf.Min(thePositionY + SpeedOfTheEnemy, theBall.transform.position.y);
 
         }
         else if (theBall.transform.position.y < thePositionY)
         {
-            thePositionY -= SpeedOfTheEnemy;
+            thePositionY = Mathf.Max(thePositionY - SpeedOfTheEnemy, theBall.transform.position.y);
         }
 
         // X is kept, so only height and depth follow the ball.

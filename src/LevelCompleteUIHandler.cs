@@ -71,8 +71,8 @@ public class LevelCompleteUIHandler : MonoBehaviour
 		}
 		
 		if(i_UserCurLevelXPVal > i_MaxValForCurLevel){
+			i_UserLevel += i_UserCurLevelXPVal / i_MaxValForCurLevel;
 			i_UserCurLevelXPVal %= i_MaxValForCurLevel;
-			i_UserLevel++;
 			
 			if(i_UserLevel > 100){
 				i_UserLevel = 100;

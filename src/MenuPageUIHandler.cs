@@ -137,6 +137,10 @@ public class MenuPageUIHandler : MonoBehaviour {
         }
         scr_TopBase.SetSlideValue(0.5f, 0, vec_iniTopPos);
         scr_BottomBase.SetSlideValue(0.5f, 0, vec_iniBottomPos);
+        for (int i = 0; i < scr_SlideObjArray.Length; i++)
+        {
+            scr_SlideObjArray[i].SetSlideValue(0.5f, 0, vec_iniPos[i]);
+        }
         // Waits past the 0.5 s tweens before hiding the page.
         yield return new WaitForSeconds(0.6f);
         // The coroutine belongs to MenuPageHandler, so the loop below still runs after this object

@@ -9,6 +9,6 @@ public class TableRotateScript : MonoBehaviour {
 	
 	void Update () {
 	
-     transform.Rotate(0,speed,Time.deltaTime);
+     transform.Rotate(0,speed * Time.deltaTime,0);
 	}
 }

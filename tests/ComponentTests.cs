@@ -94,6 +94,8 @@ public class ComponentTests
 		Near(new Vector3(3, 1, 5), f.transform.position);
 		ball.transform.position = new Vector3(-2, 1.5f, 4); Kit.Run(0.06f);
 		Near(new Vector3(3, 1.3f, 4.7f), f.transform.position);
+		f.GetComponent<FollowTheBall>().SpeedOfTheEnemy = 3000; Kit.Run(0.04f);
+		Near(new Vector3(3, 1.5f, 4), f.transform.position);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -126,12 +128,13 @@ public class ComponentTests
 	}
 
 	[Fact]
-	public void TableTurnsBySpeedEachFrame()
+	public void TableTurnsBySpeedEachSecond()
 	{
 		TableRotateScript t = null;
-		Build(() => { t = Obj("Table").AddComponent<TableRotateScript>(); t.speed = 1.5f; });
+		Build(() => { t = Obj("Table").AddComponent<TableRotateScript>(); t.speed = 90; });
 		Kit.Run(0.2f);
-		Assert.Equal(15, t.transform.eulerAngles.y, 0.05f);
+		Assert.Equal(18, t.transform.eulerAngles.y, 0.05f);
+		Assert.Equal(0, t.transform.eulerAngles.z, 0.05f);
 	}
 
 	static Rigidbody FastBallThroughWall(bool trigger)

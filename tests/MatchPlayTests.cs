@@ -36,6 +36,8 @@ public class MatchPlayTests
 	public void CameraTurnsToTheRightViewGlidesThenFollowsTheBatAndTakesOtherViews()
 	{
 		Kit.Fresh(Scene);
+		// the start view is the first point's yaw, wherever the point stands
+		Fx.RotaionPoints[0].transform.position = new Vector3(0, 40, 0);
 		Kit.Run(0.5f);
 		Assert.Equal("BGClip3", SoundManager.Insatnce._BGSource.clip.name);
 		Assert.Equal(Fx.gameObject, Cam.parent.gameObject);
@@ -183,8 +185,12 @@ public class MatchPlayTests
 		DragByTouch drag = Bat.GetComponent<DragByTouch>();
 		Mouse(600, 300, true);
 		drag.SpinTimeStarted = true;
+		StaticVariables._iSelectedBat = 9;
 		foreach (float x in new[] { 660f, 760f, 780f }) Mouse(x, 300);
 		Assert.Equal(100f / 1280, drag.MaxVal, 5);
+		// the first two moves differ: a direction and the bat's spin
+		Assert.Equal(-1, drag.Direction);
+		Assert.NotEqual(0, BallScript.Instance.PlayerBatSpinAmount);
 		Engine.RunFrames(4);
 		Assert.True(drag.SpinTimeStarted);
 		Engine.RunFrames(1);

@@ -214,8 +214,8 @@ public class MatchScreenTests
 		LevelCompleteUIHandler lc = UI.g_LCUI.GetComponent<LevelCompleteUIHandler>();
 		Assert.Equal("162", lc._RewardsText.text);
 		Assert.Equal(262, Pref(SV._sTotalGold));
-		// XP 40 + 240 passes 50 at user level 4: level 5, 280 % 50 carried over
-		Assert.Equal((5, 30), (Pref(SV._sUserLevel), Pref(SV._sUserLevelXPVal)));
+		// XP 40 + 240 passes 50 at user level 4: five levels up (level 9), 280 % 50 carried over
+		Assert.Equal((9, 30), (Pref(SV._sUserLevel), Pref(SV._sUserLevelXPVal)));
 		Assert.Equal(440, Pref("ScoreForLeaderboard_TT"));
 		Assert.Equal(4400, Play.SubmittedScores.Single().Value);
 		Assert.Contains(lc._FactToShare.text, SV._sFactShareContent);

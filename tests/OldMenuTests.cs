@@ -326,13 +326,15 @@ public class OldMenuTests
 		// saved with DateTime.Now.ToString(), read back with Convert.ToDateTime in the same culture
 		DateTime closed = Convert.ToDateTime(PlayerPrefs.GetString("ClosingTime"));
 		Assert.InRange((DateTime.Now - closed).TotalSeconds, 0, 2);
-		Kit.Run(61f);
+		Kit.Run(60.5f);
 		Assert.Equal("8 : 59", e.Energytimer.text);
 		Assert.Equal(0.9f, e.energybar.value);
 		e.timer = 1;
 		Kit.Run(1.1f);
 		Assert.Equal((1f, 0, 1f), (EnergyPref, Int("timerstart"), e.energybar.value));
 		Assert.False(e.Energytimer.enabled);
+		Send("EnerySystem", "GameplayStart");
+		Assert.True(e.Energytimer.enabled);
 		Assert.Empty(Engine.Errors);
 	}
 

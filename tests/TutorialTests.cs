@@ -104,6 +104,12 @@ public class TutorialTests
 		Drag(Bat.position, 140);
 		Assert.True(Bat.position.x > 1);
 		Assert.False(T.Ui_Obj.activeSelf);
+		// a bat past z 4.5 is dragged back
+		Bat.position = new Vector3(0, -0.4f, 5);
+		s = Press(Bat.position);
+		Move(s.x, s.y - 150);
+		Move(s.x, s.y, false);
+		Assert.InRange(Bat.position.z, 0, 4.5f);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -307,6 +313,9 @@ public class TutorialTests
 		Assert.Equal(10.15f, T.AI_Bat.transform.position.z);
 		Kit.Run(0.2f);
 		Assert.Equal(10, T.AI_Bat.transform.position.z);
+		Ball.SetActive(false);
+		AIScript_Tuto.mb_AIAction = true;
+		Kit.Run(0.1f);
 		Assert.Empty(Engine.Errors);
 	}
 }

@@ -24,8 +24,8 @@ public static partial class Scenes
 			effects.RightPos.Add(Point("RightPos" + i, new Vector3(i == 0 ? 0 : i == 1 ? -1 : 1, 1.2f, -4), 0));
 			effects.LeftPos.Add(Point("LeftPos" + i, new Vector3(i == 0 ? 2 : i == 1 ? 1 : 3, 1.2f, -3.5f), 0));
 		}
-		// Start takes the first point's height as the yaw to turn to: on the floor, 0, the right view.
-		effects.RotaionPoints.Add(Point("RotaionPoint0", Vector3.zero, 90));
+		// Start turns to the first point's yaw: 0, the right view.
+		effects.RotaionPoints.Add(Point("RotaionPoint0", Vector3.zero, 0));
 		effects.RotaionPoints.Add(Point("RotaionPoint1", Vector3.zero, 0));
 		effects.RotaionPoints.Add(Point("RotaionPoint2", Vector3.zero, 330));
 

@@ -197,6 +197,7 @@ namespace UnityEngine
 		public const float Infinity = float.PositiveInfinity;
 		public static float Abs(float f) => Math.Abs(f);
 		public static float Min(float a, float b) => a < b ? a : b;
+		public static float Max(float a, float b) => a > b ? a : b;
 		public static float Min(params float[] values) { float m = values[0]; foreach (float v in values) if (v < m) m = v; return m; }
 		public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
 		public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
