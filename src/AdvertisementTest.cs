@@ -20,13 +20,13 @@ public class AdvertisementTest : MonoBehaviour
 				{
 					if (result == ShowResult.Finished)
 					{
-						if (base.name == "FreeGB" || base.name == "WatchAdd")
+						if (name == "FreeGB" || name == "WatchAdd")
 						{
 							addcoins = PlayerPrefs.GetInt("BatCoins");
 							addcoins += 500;
 							PlayerPrefs.SetInt("BatCoins", addcoins);
 						}
-						if (base.name == "FreeEnergy")
+						if (name == "FreeEnergy")
 						{
 							if (Application.loadedLevelName == "testscene")
 							{

@@ -32,13 +32,13 @@ public class BatConfigeration : MonoBehaviour
         col.a = val/255;
 
         // The title is always black and shares only the alpha.
-        Color c = Color.black;
-        c.a = val / 255;
+        Color titleCol = Color.black;
+        titleCol.a = val / 255;
 
         gameObject.GetComponent<Image>().color = col;
         BoarderImage.GetComponent<Image>().color = col;
         BatImage.GetComponent<Image>().color = col;
         TextImage.GetComponent<Image>().color = col;
-        _TitleTxt.GetComponent<Text>().color = c;
+        _TitleTxt.GetComponent<Text>().color = titleCol;
     }
 }

@@ -42,7 +42,7 @@ public class CameraRoationEffects : MonoBehaviour
     {
         if (SoundManager.Insatnce)
         {
-            SoundManager.Insatnce.SetBGSounds(3);
+            SoundManager.Insatnce.SetBGSounds(BG_SOUNDS.GAMEPLAY);
         }
      mCameraState = eCameraPos.Right;
         mbRight = false;
@@ -112,7 +112,7 @@ public class CameraRoationEffects : MonoBehaviour
         }
 
     }
-    void CameraRotationTowardsPoint(Vector3 MyDir)
+    void CameraRotationTowardsPoint(Vector3 targetAngles)
     {
         // A camera detached by an earlier view change is reattached and bounced back to its stored
         // local offset.
@@ -129,7 +129,7 @@ public class CameraRoationEffects : MonoBehaviour
             }
         }
         // Only the rig's yaw turns. DetachCamera runs once the 1 s rotation ends.
-        iTween.RotateTo(_GocameraParent, iTween.Hash("y", MyDir.y, "time", 1, "easetype", iTween.EaseType.spring, "oncomplete", "DetachCamera", "oncompletetarget", gameObject));
+        iTween.RotateTo(_GocameraParent, iTween.Hash("y", targetAngles.y, "time", 1, "easetype", iTween.EaseType.spring, "oncomplete", "DetachCamera", "oncompletetarget", gameObject));
     }
 
     /// <summary>

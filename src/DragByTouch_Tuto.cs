@@ -48,7 +48,7 @@ public class DragByTouch_Tuto : MonoBehaviour
 	}
 	
 	
-	bool mb_Temp;
+	bool mb_ServeShown;
 	void OnMouseDrag()
 	{
 		
@@ -78,9 +78,9 @@ public class DragByTouch_Tuto : MonoBehaviour
 
 				if (transform.position.x > 1f)
 				{
-					if (transform.position.x > -1f && !mb_Temp)
+					if (transform.position.x > -1f && !mb_ServeShown)
 					{
-						mb_Temp = true;
+						mb_ServeShown = true;
 						Debug.Log("---- Done ");
 						TutorialHandler._instance.Show_Serve();
 					}

@@ -95,7 +95,7 @@ public class LevelCompleteUIHandler : MonoBehaviour
 		_FactReward.text = "Share and Get " + StaticVariables._iCoinForFactShare + " Coins for FREE..!!";
 		
 		int i_CurrentUnlockedLevel = PlayerPrefs.GetInt(StaticVariables._sUnlockedLevelStatus);
-		if(StaticVariables._iCurrentLevelNo == i_CurrentUnlockedLevel && i_CurrentUnlockedLevel < 40){
+		if(StaticVariables._iCurrentLevelNo == i_CurrentUnlockedLevel && i_CurrentUnlockedLevel < StaticVariables._iTotalLevels){
 			PlayerPrefs.SetInt(StaticVariables._sUnlockedLevelStatus, i_CurrentUnlockedLevel + 1);
 		}
 		

@@ -280,9 +280,9 @@ public class MenuPageHandler : MonoBehaviour
                 if (_btnName == "Done")
                 {
                     CloseUserNamePage();
-                    // Zero means no button recorded a previous state, as on first run, so the flow
+                    // None means no button recorded a previous state, as on first run, so the flow
                     // continues to the country popup.
-                    if (mPrevState == 0)
+                    if (mPrevState == e_MENU_STATE.None)
                     {
                         ShowUserCountryPopUp();
                     }
@@ -304,7 +304,7 @@ public class MenuPageHandler : MonoBehaviour
                         PlayerPrefs.SetInt("ShowMenuPage", 1);
                     }
                     CloseUserCountryPage();
-                    if (mPrevState == 0)
+                    if (mPrevState == e_MENU_STATE.None)
                     {
                         ShowMenuPage();
                     }
@@ -395,40 +395,40 @@ public class MenuPageHandler : MonoBehaviour
         }
         // The XP needed per level rises with the level tier. For example, level 7 needs 100, so 60
         // XP fills 0.6 of the bar; level 25 needs 400.
-        int levelVal = PlayerPrefs.GetInt(StaticVariables._sUserLevelXPVal);
-        int userleve = PlayerPrefs.GetInt(StaticVariables._sUserLevel);
-        int intval = 0;
-        if (userleve < 5)
+        int xpVal = PlayerPrefs.GetInt(StaticVariables._sUserLevelXPVal);
+        int userLevel = PlayerPrefs.GetInt(StaticVariables._sUserLevel);
+        int xpForLevel = 0;
+        if (userLevel < 5)
         {
-            intval = 50;
+            xpForLevel = 50;
         }
-        else if (userleve < 10)
+        else if (userLevel < 10)
         {
-            intval = 100;
+            xpForLevel = 100;
         }
-        else if (userleve < 20)
+        else if (userLevel < 20)
         {
-            intval = 250;
+            xpForLevel = 250;
         }
-        else if (userleve < 30)
+        else if (userLevel < 30)
         {
-            intval = 400;
+            xpForLevel = 400;
         }
-        else if (userleve < 40)
+        else if (userLevel < 40)
         {
-            intval = 600;
+            xpForLevel = 600;
         }
-        else if (userleve < 60)
+        else if (userLevel < 60)
         {
-            intval = 800;
+            xpForLevel = 800;
         }
         else
         {
-            intval = 1000;
+            xpForLevel = 1000;
         }
-        // intval is never zero, so there is no division by zero. The fill is clamped to 0..1 for
+        // xpForLevel is never zero, so there is no division by zero. The fill is clamped to 0..1 for
         // negative XP or XP beyond the tier.
-        float val = (float)levelVal / (float)intval;
+        float val = (float)xpVal / xpForLevel;
         if (val < 0)
         {
             val = 0;
@@ -611,7 +611,7 @@ public class MenuPageHandler : MonoBehaviour
     {
         // Maps the stored index to the list scrollbar, where 1 is the top. With 41 options and
         // index 10, 10/40 = 0.25, so the value is 0.75.
-        float iniVal = (float)PlayerPrefs.GetInt(StaticVariables._sUserCountry) / (float)(UserDetails.Instance._CountryImages.Count - 1);
+        float iniVal = (float)PlayerPrefs.GetInt(StaticVariables._sUserCountry) / (UserDetails.Instance._CountryImages.Count - 1);
         if (iniVal == 1)
         {
             // The last option would give exactly 0; this keeps the value at 0.00005.

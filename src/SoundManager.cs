@@ -57,27 +57,23 @@ public class SoundManager : MonoBehaviour {
 		SetSoundStatus();
 	}
 
-	public void SetBGSounds (BG_SOUNDS bgSound)
-	{
-		SetBGSounds((int)bgSound);
-	}
-
 	/// <summary>
-	/// A track that is already playing goes on without restarting. A number with no clip does
+	/// A track that is already playing goes on without restarting. A track with no clip does
 	/// nothing.
 	/// </summary>
-	public void SetBGSounds (int bgSound)
+	public void SetBGSounds (BG_SOUNDS bgSound)
 	{
-		if(_BGSource == null || _BGClips == null || bgSound < 0 || bgSound >= _BGClips.Length)
+		int track = (int)bgSound;
+		if(_BGSource == null || _BGClips == null || track < 0 || track >= _BGClips.Length)
 		{
 			return;
 		}
-		if(bgSound == miCurrentBG)
+		if(track == miCurrentBG)
 		{
 			return;
 		}
-		miCurrentBG = bgSound;
-		_BGSource.clip = _BGClips[bgSound];
+		miCurrentBG = track;
+		_BGSource.clip = _BGClips[track];
 		_BGSource.Play();
 	}
 

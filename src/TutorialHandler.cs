@@ -30,7 +30,7 @@ public class TutorialHandler : MonoBehaviour
 	public Image im_Hand;
 	public Image im_Bat;
 
-	private bool mb_Temp;
+	private bool mb_ReturnBallShown;
 
 	void Awake()
 	{
@@ -99,9 +99,9 @@ public class TutorialHandler : MonoBehaviour
 
 		im_Bat.enabled = false;
 
-        if (BallScript_Tuto.Instance.mb_SeriveDone && !mb_Temp)
+        if (BallScript_Tuto.Instance.mb_SeriveDone && !mb_ReturnBallShown)
 		{
-			mb_Temp = true;
+			mb_ReturnBallShown = true;
 			e_InstructionState = InstructionState.ReturnBall;
 			Ui_Obj.SetActive(true);
 			Text_Title.text = "3.RETURN BALL";
