@@ -12,7 +12,7 @@ public class AiController : MonoBehaviour {
 	public  float movespeed;
 	float z;
 	float xPos;
-	int xFraction=1;
+	int xDirection=1;
 	bool couroutinecalledOnce;
 	bool moveToOrizinalZPos;
 	Vector3 actualPos;
@@ -37,11 +37,8 @@ public class AiController : MonoBehaviour {
 			// After a hit the bat snaps to y 4.02, z -5.3. The flag clears only when actualPos.z
 			// is at least -5.3; otherwise the snap repeats every frame.
 			if (moveToOrizinalZPos) {
-				float Zpos = transform.position.z;
-				float Ypos = 4.02f;
-				Zpos = -5.3f; 
-				transform.position = new Vector3 (transform.position.x, Ypos, Zpos);
-				if (Zpos <= actualPos.z) {
+				transform.position = new Vector3 (transform.position.x, 4.02f, -5.3f);
+				if (-5.3f <= actualPos.z) {
 					moveToOrizinalZPos = false;
 				}
 			}
@@ -68,7 +65,7 @@ public class AiController : MonoBehaviour {
 		// batspeed of 0 snaps to the ball's x; 1 leaves the bat where it is.
 		if (!gamePlayMgr.aiserve && ballZ <= 0) {
 			transform.position = Vector3.Slerp (new Vector3 (ball.transform.position.x, transform.position.y, transform.position.z), 
-			                                    new Vector3 (transform.position.x, transform.position.y, transform.position.z),
+			                                    transform.position,
 			                                    batspeed);
 		} 
 	}
@@ -94,12 +91,12 @@ public class AiController : MonoBehaviour {
 	}
 	public void AiBatMovingForServe(){
 		// xPos is tracked apart from the transform. It moves 0.1 per call and turns back at ±2.7.
-		xPos = xPos + 0.1f * xFraction;
+		xPos = xPos + 0.1f * xDirection;
 		transform.position=new Vector3(xPos,transform.position.y,transform.position.z);
 		if (transform.position.x >= 2.7f) {
-			xFraction=-1;
+			xDirection=-1;
 		} else if (transform.position.x <= -2.7f) {
-			xFraction=1;
+			xDirection=1;
 		}
 	}
 	IEnumerator AiServing(){
@@ -113,14 +110,14 @@ public class AiController : MonoBehaviour {
 		yield return new WaitForSeconds (0.7f);
 		int bat_xPos,bat_yPos;
 		if (transform.position.x > 0.4f) {
-			bat_xPos=(int)Random.Range(215,275);
-			bat_yPos=(int)Random.Range(240,250);
+			bat_xPos=Random.Range(215,275);
+			bat_yPos=Random.Range(240,250);
 		}else if (transform.position.x < -0.4f) {
-			bat_xPos=(int)Random.Range(400,360);
-			bat_yPos=(int)Random.Range(245,255);
+			bat_xPos=Random.Range(400,360);
+			bat_yPos=Random.Range(245,255);
 		} else{
-			bat_xPos=(int)Random.Range(385,400);
-			bat_yPos=(int)Random.Range(120,250);
+			bat_xPos=Random.Range(385,400);
+			bat_yPos=Random.Range(120,250);
 		}
 
 		gamePlayMgr.m_SwipeStartPos=new Vector3(bat_xPos,bat_yPos,0);
@@ -141,14 +138,14 @@ public class AiController : MonoBehaviour {
 		if (posZ < .1) {
 			int bat_xPos,bat_yPos;
 			if (transform.position.x > .4f) {
-				bat_xPos=(int)Random.Range(270,300);
-				bat_yPos=(int)Random.Range(60,140);
+				bat_xPos=Random.Range(270,300);
+				bat_yPos=Random.Range(60,140);
 			}else if (transform.position.x < -0.4f) {
-				bat_xPos=(int)Random.Range(300,370);
-				bat_yPos=(int)Random.Range(80,130);
+				bat_xPos=Random.Range(300,370);
+				bat_yPos=Random.Range(80,130);
 			} else{
-				bat_xPos=(int)Random.Range(400,410);
-				bat_yPos=(int)Random.Range(100,120);
+				bat_xPos=Random.Range(400,410);
+				bat_yPos=Random.Range(100,120);
 			}
 			gamePlayMgr.EndBallServeAnimation();
 			gamePlayMgr.m_SwipeEndPos=new Vector3(bat_xPos,bat_yPos,0);
@@ -158,11 +155,11 @@ public class AiController : MonoBehaviour {
 	}
 	public void AiHitting(){
 		if (gamePlayMgr.aiTurn && !gamePlayMgr.aiserve) {
-			float zAxisPlayer = Mathf.Abs (transform.position.z - ball.transform.position.z);
-			float xAxisPlayer = Mathf.Abs (ball.transform.position.x - transform.position.x);
+			float zDistance = Mathf.Abs (transform.position.z - ball.transform.position.z);
+			float xDistance = Mathf.Abs (ball.transform.position.x - transform.position.x);
 			// A return needs the ball within 0.8 on both x and z.
-			if (zAxisPlayer < 0.8 && !gamePlayMgr.aiserve) {
-				if (xAxisPlayer < 0.8f) {
+			if (zDistance < 0.8 && !gamePlayMgr.aiserve) {
+				if (xDistance < 0.8f) {
 					if (gamePlayMgr.swingMode) {
 						if (transform.position.x > 0.4f && transform.position.x < 2.0f) {
 							gamePlayMgr.m_SwipeEndPos = new Vector3 (Random.Range (-0.6f, 0.2f), 4, 0);
@@ -177,8 +174,6 @@ public class AiController : MonoBehaviour {
 								gamePlayMgr.m_SwipeEndPos = new Vector3 (Random.Range (-0.6f, 0.5f), 4, 0);
 							}
 						}
-						Vector3 newBallPos = ball.transform.position;
-						ball.transform.position = newBallPos;
 						ball.GetComponent<Rigidbody> ().isKinematic = true;
 						gamePlayMgr.ballHitted = true;
 						moveToOrizinalZPos=true;
@@ -196,8 +191,6 @@ public class AiController : MonoBehaviour {
 								gamePlayMgr.m_SwipeEndPos = new Vector3 (Random.Range (-0.6f, 0.5f), 4, 0);
 							}
 						}
-						Vector3 newBallPos = ball.transform.position;
-						ball.transform.position=newBallPos;
 						ball.GetComponent<Rigidbody> ().isKinematic = true;
 						gamePlayMgr.ballHitted = true;
 						moveToOrizinalZPos=true;

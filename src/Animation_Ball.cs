@@ -4,7 +4,7 @@ public class Animation_Ball : MonoBehaviour {
 
 	float ServInDirX;
 	Vector3 BallVelocity1,BallVelocity2;
-	int count1,count2;
+	int returnSide,count2;
 	public GameObject StepParticle;
 	GameObject StepParticleClone;
 	
@@ -42,19 +42,19 @@ public class Animation_Ball : MonoBehaviour {
 			AnimationScript_AI.AIAction=true;
 			AnimationScript_Plr.PlayerAction=false;
 			BatWaveClone=Instantiate(BatWave,transform.position,Quaternion.identity)as GameObject;        
-			// count1 stays 0 until the AI bat has returned once, so the first player-bat contact
+			// returnSide stays 0 until the AI bat has returned once, so the first player-bat contact
 			// keeps the velocity physics gave it. After that, returns alternate between x of -2
 			// and +2.
-			if (count1==1) 
+			if (returnSide==1) 
 			{	
 							
 			gameObject.GetComponent<Rigidbody> ().velocity = new Vector3 (-2f,3,9);
-				count1=2;
+				returnSide=2;
 			}
 
-			else if(count1==2){				
+			else if(returnSide==2){				
 			gameObject.GetComponent<Rigidbody> ().velocity = new Vector3 (2f,3,9);
-				count1=1;
+				returnSide=1;
 			}
 	}
 		if (collide.gameObject.name=="TennisBat_AIAnim") 
@@ -65,9 +65,9 @@ public class Animation_Ball : MonoBehaviour {
 			// An AI-bat return always goes straight back toward -z at the same speed, whatever the
 			// incoming angle.
 			gameObject.GetComponent<Rigidbody> ().velocity = new Vector3 (0,3,-9);
-			if(count1==0)
+			if(returnSide==0)
 			{
-				count1=1;
+				returnSide=1;
 			}
 
 		}

@@ -95,17 +95,17 @@ public class GamePlayManager : MonoBehaviour {
 					ball.transform.rotation = Quaternion.Euler (new Vector3 (-GetLength(), -(GetAngle () + 90), 0));
 
 					float mainForce = 7f;
-					float UpForce = 8f;
+					float downForce = 8f;
 
 					if (playerServe) {
 
 						mainForce = 8f;
-						UpForce = 8f;
+						downForce = 8f;
 
 					}
 
 					ball.GetComponent<Rigidbody> ().AddForce (Vector3.zero);
-					ball.GetComponent<Rigidbody> ().AddForce (Vector3.down * UpForce, ForceMode.Impulse);
+					ball.GetComponent<Rigidbody> ().AddForce (Vector3.down * downForce, ForceMode.Impulse);
 					Invoke ("PrintVelocity", 0.1f);
 					ball.GetComponent<Rigidbody> ().AddForce (ball.transform.forward * mainForce, ForceMode.Impulse);
 					ball.GetComponent<TrailRenderer> ().enabled = true;
@@ -356,17 +356,17 @@ public class GamePlayManager : MonoBehaviour {
 
 			ball.GetComponent<Rigidbody> ().useGravity = false;
 			ball.transform.position = new Vector3 (ball.transform.position.x, 5.2f, ball.transform.position.z);
-		    float dir = 15f;
+		    float smashForce = 15f;
 			downSpeed = 3.9f;
 
 			if (playerTurn) {
 
-				dir = -15f;
+				smashForce = -15f;
 
 			}
 
-			ball.GetComponent<Rigidbody> ().AddForce (direction * dir, ForceMode.Impulse);
-			ball.GetComponent<Rigidbody> ().AddForce (ball.transform.forward * dir,ForceMode.Impulse);
+			ball.GetComponent<Rigidbody> ().AddForce (direction * smashForce, ForceMode.Impulse);
+			ball.GetComponent<Rigidbody> ().AddForce (ball.transform.forward * smashForce,ForceMode.Impulse);
 			ball.GetComponent<Rigidbody> ().AddForce (Vector3.down * downSpeed, ForceMode.Impulse);
 		EnableTrailEffect ("Fire");
 
@@ -432,8 +432,7 @@ public class GamePlayManager : MonoBehaviour {
 
 	public int GetTapCount()
 	{
-		int tapCount = ballscript.TapCount;
-		return tapCount;
+		return ballscript.TapCount;
 	}
 
 	public void PlayerScoreIncrement()

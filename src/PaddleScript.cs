@@ -21,8 +21,6 @@ public class PaddleScript : MonoBehaviour {
         // Used only on the mouse position in screen pixels.
         Vector3 newWorldPos = Camera.main.ScreenToWorldPoint( new Vector3(  mousePos.x, 5, (mousePos.y)/10 ));
 
-        Vector3 posChange = transform.position;
-        
 
         // The paddle is repositioned only while the mouse is inside a 480 by 180 pixel area from
         // the bottom-left corner.

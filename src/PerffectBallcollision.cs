@@ -25,8 +25,8 @@ public class PerffectBallcollision : MonoBehaviour
         mvPreviousPosition = myRigidBody.transform.position;
         // Smallest half-size of the bounds. Extents (0.1, 0.2, 0.1) give 0.1, a partial extent of
         // 0.09 and a squared value of 0.01.
-        mfMinExtent = Mathf.Min(Mathf.Min(myCollider.bounds.extents.x, myCollider.bounds.extents.y,
-            myCollider.bounds.extents.z));
+        mfMinExtent = Mathf.Min(myCollider.bounds.extents.x, myCollider.bounds.extents.y,
+            myCollider.bounds.extents.z);
         mfPartialExtent = mfMinExtent * (1f - mySkinWidth);
         mfSqrMinExtent = mfMinExtent * mfMinExtent;
     }
@@ -34,8 +34,8 @@ public class PerffectBallcollision : MonoBehaviour
 
     void Update()
     {
-        Vector3 TargetPos = myRigidBody.position - mvPreviousPosition; // get the change in position;
-        float movementSqrMagnitude = TargetPos.sqrMagnitude;
+        Vector3 movementThisStep = myRigidBody.position - mvPreviousPosition; // get the change in position;
+        float movementSqrMagnitude = movementThisStep.sqrMagnitude;
 
         // if the change is larger than the sphere itself (the minimum extent)
         if (movementSqrMagnitude > mfSqrMinExtent)
@@ -44,7 +44,7 @@ public class PerffectBallcollision : MonoBehaviour
             RaycastHit hitInfo;
 
             // check for obstructions we might have missed 
-            if (Physics.Raycast(mvPreviousPosition, TargetPos, out hitInfo, movementMagnitude, myLayermask.value))
+            if (Physics.Raycast(mvPreviousPosition, movementThisStep, out hitInfo, movementMagnitude, myLayermask.value))
             {
                 if (!hitInfo.collider)
                     return;
@@ -53,7 +53,7 @@ public class PerffectBallcollision : MonoBehaviour
                     print("Hitting");
 
                 if (!hitInfo.collider.isTrigger)
-                    myRigidBody.transform.position = hitInfo.point - (TargetPos / movementMagnitude * mfPartialExtent);
+                    myRigidBody.transform.position = hitInfo.point - (movementThisStep / movementMagnitude * mfPartialExtent);
             }
         }
         // Read after any correction, so the next frame measures from the corrected spot.

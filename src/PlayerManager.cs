@@ -34,23 +34,22 @@ public class PlayerManager : MonoBehaviour {
     public void PlayerMoment() // to make player move like original
     {
         #region y position
-        float y_angle = 270 - 45 * transform.position.x;
-        float x_angle = 270;
-        if (y_angle >= 340)
+        float rotation_x = 270 - 45 * transform.position.x;
+        float rotation_y = 270;
+        if (rotation_x >= 340)
         {
-            y_angle = 340;
-            x_angle = 270f - transform.position.y * 5;
+            rotation_x = 340;
+            rotation_y = 270f - transform.position.y * 5;
         }
 
-        if (y_angle <= 200)
+        if (rotation_x <= 200)
         {
-            y_angle = 200;
-            x_angle = 270f + transform.position.y * 5;
+            rotation_x = 200;
+            rotation_y = 270f + transform.position.y * 5;
         }
         #endregion
 
-        Vector3 rotationOfAi = new Vector3(y_angle, x_angle, z);
-        transform.localEulerAngles = rotationOfAi;
+        transform.localEulerAngles = new Vector3(rotation_x, rotation_y, z);
     }
 
     public void StartThePlayerServe()
@@ -71,21 +70,21 @@ public class PlayerManager : MonoBehaviour {
     {
         gamePlayMgr.SwithFromServeRotationToUp();
         yield return new WaitForSeconds(0.8f);
-        Vector3 smashEndPoint = transform.position;
-        if (smashEndPoint.x <= -1.5f)
+        Vector3 serveEndPoint = transform.position;
+        if (serveEndPoint.x <= -1.5f)
         {
-            smashEndPoint.x = -1.5f;
+            serveEndPoint.x = -1.5f;
 
         }
-        if (smashEndPoint.x > 1.8f)
+        if (serveEndPoint.x > 1.8f)
         {
-            smashEndPoint.x = 1.8f;
+            serveEndPoint.x = 1.8f;
         }
 
         
         gamePlayMgr.EndBallServeAnimation();
         gamePlayMgr.m_SwipeStartPos = Vector3.zero;
-        gamePlayMgr.m_SwipeEndPos = smashEndPoint;
+        gamePlayMgr.m_SwipeEndPos = serveEndPoint;
         gamePlayMgr.serviceAcivated = true;
         ball.GetComponent<Rigidbody>().useGravity = true;
         ball.GetComponent<BallScript>().EnableTrailRenderer();
@@ -108,22 +107,15 @@ public class PlayerManager : MonoBehaviour {
 
                     if ((Mathf.Abs(ball.transform.position.x - transform.position.x) < 1f))
                     {
-                        Vector3 v3 = ball.transform.position;
-
-
                         gamePlayMgr.m_SwipeEndPos = Camera.main.WorldToScreenPoint(transform.position);
                         
                         if (Mathf.Round(gamePlayMgr.m_SwipeEndPos.y) == Mathf.Round(gamePlayMgr.m_SwipeStartPos.y))
                         {
                             gamePlayMgr.m_SwipeEndPos.y = gamePlayMgr.m_SwipeStartPos.y + 50f;
-                            gamePlayMgr.m_SwipeEndPos = new Vector3(gamePlayMgr.m_SwipeEndPos.x, gamePlayMgr.m_SwipeEndPos.y, gamePlayMgr.m_SwipeEndPos.z);
                         }
 
                         gamePlayMgr.m_SwipeStartPos = Vector3.zero;
-                        gamePlayMgr.m_SwipeEndPos = transform.position;
-                        gamePlayMgr.m_SwipeEndPos = new Vector3(gamePlayMgr.m_SwipeEndPos.x, gamePlayMgr.m_SwipeEndPos.y, 0);
-
-                        ball.transform.position = v3;
+                        gamePlayMgr.m_SwipeEndPos = new Vector3(transform.position.x, transform.position.y, 0);
 
                         ball.GetComponent<Rigidbody>().isKinematic = true;
                         GetComponent<BoxCollider>().enabled = false;
